@@ -179,6 +179,23 @@ namespace NORDERIX.MILCOSUserControlLibrary
         }
 
         /// <summary>
+        /// Kind of the button, which decides its label texts
+        /// </summary>
+        public enum Kind
+        {
+            /// <summary>
+            /// Labels Resources.ON_TEXT and OFF_TEXT, as SetText sets them
+            /// </summary>
+            ONOFFSTRING,
+        }
+
+        /// <summary>
+        /// Kind of the button; ONOFFSTRING, the only kind, shows the texts SetText sets
+        /// </summary>
+        [Browsable(true)]
+        public Kind ToggleButtonKind { get; set; }
+
+        /// <summary>
         /// チェック時のテキストラベル文字列
         /// </summary>
         [Browsable(true)]
