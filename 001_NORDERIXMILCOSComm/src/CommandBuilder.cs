@@ -15,40 +15,40 @@ namespace NORDERIX.MILCOSComm
 
         internal enum OutputMode : byte
         {
-            Mode1 = 1,
-            Mode2 = 2,
-            Disabled = 0
+            STEP = 1,
+            FORWARD = 2,
+            STOP = 0
         }
 
         internal enum ControlMode : byte
         {
-            Primary = 1,
-            Secondary = 2,
-            Tertiary = 3,
-            Off = 0
+            SCHEDULE = 1,
+            SPECIFIC_DAY_SCHEDULE = 2,
+            LINKED_WITH_HUMAN_SENSOR = 3,
+            STOP = 0
         }
 
         internal enum MonitorCommand : byte
         {
             QueryStatus = 18,
             QueryInfo = 19,
-            Code16 = 16,
-            Code47 = 47,
-            Code3 = 3,
-            Code17 = 17,
-            Code44 = 44,
+            PARA_10_R = 16,
+            PARA_2F_R = 47,
+            PARA_03_R = 3,
+            PARA_11_R = 17,
+            PARA_2C_R = 44,
             Code39 = 39,
             Code40 = 40,
             Code45 = 45,
-            Code6 = 6,
-            Code5 = 5,
-            Code7 = 7,
-            Code8 = 8,
-            Code10 = 10,
-            Code11 = 11,
-            Code12 = 12,
-            Code13 = 13,
-            Code25 = 25,
+            PARA_06_R = 6,
+            PARA_05_R = 5,
+            PARA_07_R = 7,
+            PARA_08_R = 8,
+            PARA_0A_R = 10,
+            PARA_0B_R = 11,
+            PARA_0C_R = 12,
+            PARA_0D_R = 13,
+            PARA_19_R = 25,
             Code21 = 21,
             Code32 = 32,
             Code22 = 22,
@@ -59,42 +59,42 @@ namespace NORDERIX.MILCOSComm
             Code36 = 36,
             Code37 = 37,
             Code26 = 26,
-            Code41 = 41,
-            Code9 = 9,
-            Code48 = 48,
-            Code72 = 72,
-            Code73 = 73,
-            Code69 = 69,
-            Code74 = 74,
-            Code70 = 70,
-            Code75 = 75,
-            Code0 = 0,
-            Code46 = 46,
-            Code55 = 55,
-            Code67 = 67,
-            Code68 = 68,
-            Code54 = 54,
+            PARA_29_R = 41,
+            PARA_09_R = 9,
+            PARA_30_R = 48,
+            PARA_48_R = 72,
+            PARA_49_R = 73,
+            PARA_45_R = 69,
+            PARA_4A_R = 74,
+            PARA_46_R = 70,
+            PARA_4B_R = 75,
+            PARA_00_R = 0,
+            PARA_2E_R = 46,
+            PARA_37_R = 55,
+            PARA_43_R = 67,
+            PARA_44_R = 68,
+            PARA_36_R = 54,
             Code42 = 42,
-            Code59 = 59,
-            Code57 = 57,
-            Code56 = 56,
-            Code71 = 71,
-            Code52 = 52,
-            Code43 = 43,
-            Code38 = 38,
-            Code76 = 76,
-            Code65 = 65,
-            Code50 = 50,
-            Code2 = 2,
-            Code58 = 58,
-            Code27 = 27,
-            Code60 = 60,
-            Code63 = 63,
-            Code64 = 64,
-            Code78 = 78,
-            Code79 = 79,
-            Code62 = 62,
-            Code1 = 1,
+            PARA_3B_R = 59,
+            PARA_39_R = 57,
+            PARA_38_R = 56,
+            PARA_47_R = 71,
+            PARA_34_R = 52,
+            PARA_2B_R = 43,
+            PARA_26_R = 38,
+            PARA_4C_R = 76,
+            PARA_41_R = 65,
+            PARA_32_R = 50,
+            PARA_02_R = 2,
+            PARA_3A_R = 58,
+            PARA_1B_R = 27,
+            PARA_3C_R = 60,
+            PARA_3F_R = 63,
+            PARA_40_R = 64,
+            PARA_4E_R = 78,
+            PARA_4F_R = 79,
+            PARA_3E_R = 62,
+            PARA_01_R = 1,
             Code80 = 80
         }
 
@@ -1647,7 +1647,7 @@ namespace NORDERIX.MILCOSComm
 
         /// <summary>
         /// The period reply checks four fields in order: day (1 to 30), count (high nibble of byte
-        /// 3, 1 to 4), month (low nibble, 0 to 12 or 15) and last (0 to 31 or 255). Parsing stops
+        /// 3, 0 to 4, or 15 returned as 255), month (low nibble, 0 to 12 or 15) and last (0 to 31 or 255). Parsing stops
         /// at the first field out of range.
         /// </summary>
         internal static bool TryGetSchedulePeriod(byte[] response, out byte day, out byte month, out byte last, out byte count)
@@ -1668,7 +1668,13 @@ namespace NORDERIX.MILCOSComm
             }
 
             count = (byte)((response[3] & 240) >> 4);
-            if (count == 0 || count > 4)
+            // 0 and 15 mark an unset slot. 15 is what is left of the 255 a clear writes, so it is
+            // returned as 255, the marker callers test.
+            if (count == 15)
+            {
+                count = byte.MaxValue;
+            }
+            else if (count > 4)
             {
                 return false;
             }

@@ -156,7 +156,7 @@ namespace NORDERIX.MILCOSComm
         {
             if (serialCommObj == null)
             {
-                throw new MILCOSCommException(Properties.Resources.TCPCOMMUNICATION_OBJECT_IS_NULL_MESSAGE);
+                throw new MILCOSCommException(Properties.Resources.SERIALCOMMUNICATION_OBJECT_IS_NULL_MESSAGE);
             }
             // Zero is allowed. Only negative timeouts are rejected before they reach the port
             // layer.
