@@ -5,6 +5,7 @@ using System.IO;
 using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
+using MP = EvbeVik.MainWindow;
 
 namespace EvbeVik
 {

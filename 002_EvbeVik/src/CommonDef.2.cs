@@ -309,7 +309,7 @@ namespace EvbeVik
         /// LAN通信モード_初期値
         /// 0：ステーション 1：PassiveAccessPoint
         /// </summary>
-        public const NORDERIX.MILCOSComm.LightingControl.LAN_COMMUNICATION_MODE LAN_COMMUNICATION_MODE_DEFAULT = NORDERIX.MILCOSComm.LightingControl.LAN_COMMUNICATION_MODE.STATION;
+        public const NORDERIX.MILCOSComm.LightingControl.LAN_COMMUNICATION_MODE LAN_COMMUNICATION_MODE_DEFAULT = NORDERIX.MILCOSComm.LightingControl.LAN_COMMUNICATION_MODE.ACCESS_POINT;
 
         #endregion
 

@@ -1,9 +1,7 @@
 using System;
 using System.Collections.ObjectModel;
 using NORDERIX.MILCOSComm;
-using NORDERIX.MILCOSComm.Struct;
-using NORDERIX.MILCOSComm.LightingControl;
-using NORDERIX.MILCOSComm.Module;
+using static NORDERIX.MILCOSComm.LightingControl;
 using System.Runtime.Serialization;
 
 namespace EvbeVik
@@ -127,8 +125,8 @@ namespace EvbeVik
                 this.NetworkID = "0123";
                 this.NetworkPasswd = "1234";
 
-                this.WLANMode = WLAN_MODE.MASTER;
-                this.LANCommunicationMode = LAN_COMMUNICATION_MODE.TCP_PASSIVE;
+                this.WLANMode = WLAN_MODE.ACCESS_POINT;
+                this.LANCommunicationMode = LAN_COMMUNICATION_MODE.ACCESS_POINT;
                 this.WLANChannel = 6;
 
                 this.DefaultGateway = CreateDefaultIPAddr(); /* ゲートウェイはIPと同じ初期値 */

@@ -6,6 +6,7 @@ using System.Windows.Data;
 using System.ComponentModel;
 
 using NORDERIX.MILCOSComm;
+using MP = EvbeVik.MainWindow;
 
 namespace EvbeVik
 {
@@ -371,7 +372,7 @@ namespace EvbeVik
             switch (this.communicationInfo.LANCommunicationMode)
             {
                 // (AP)
-                case LightingControl.LAN_COMMUNICATION_MODE.LAN_COMMUNICATION_MODE_AP:
+                case LightingControl.LAN_COMMUNICATION_MODE.ACCESS_POINT:
                     Utility.ChangeEnableDisable(this.gridWLANChannel, true);
                     // IP Addr 0 Byte는 고정값이기 때문에 유효성 검사 규칙에 의함
                     TextToByteValidationRule rule = new TextToByteValidationRule(252, 1);
@@ -387,7 +388,7 @@ namespace EvbeVik
                     tooltipIPAddress.Content = Properties.Resources.TOOLTIP_IP_ADDRESS_TEXT_A;
                     break;
                 // (UI)
-                case LightingControl.LAN_COMMUNICATION_MODE.LAN_COMMUNICATION_MODE_UI:
+                case LightingControl.LAN_COMMUNICATION_MODE.UI:
                     // UI mode does not replace the IPAddr[3] rule, so it keeps whichever rule was
                     // set last, by the constructor or by an earlier mode.
                     this.tbIPAddr2.IsReadOnly = true;
@@ -397,7 +398,7 @@ namespace EvbeVik
                     tooltipIPAddress.Content = Properties.Resources.TOOLTIP_IP_ADDRESS_TEXT_B;
                     break;
                 // (Client)
-                case LightingControl.LAN_COMMUNICATION_MODE.LAN_COMMUNICATION_MODE_CLIENT:
+                case LightingControl.LAN_COMMUNICATION_MODE.CLIENT:
                     // IP Addr 3 Byte
                     TextToByteValidationRule rule1 = new TextToByteValidationRule(254, 1);
                     Binding binding1 = BindingOperations.GetBinding(this.tbIPAddr3, TextBox.TextProperty);
@@ -410,7 +411,7 @@ namespace EvbeVik
                     tooltipIPAddress.Content = Properties.Resources.TOOLTIP_IP_ADDRESS_TEXT_C;
                     break;
                 // (Client - 3)
-                case LightingControl.LAN_COMMUNICATION_MODE.LAN_COMMUNICATION_MODE_CLIENT_3:
+                case LightingControl.LAN_COMMUNICATION_MODE.CLIENT_3:
                     // (Client - 3) 네트워크 ID 수정 불가
                     Utility.ChangeEnableDisable(this.gridNetworkID, false);
                     // (Client - 3) 네트워크 비밀번호 수정 불가

@@ -1,6 +1,5 @@
 using System;
-using NORDERIX.MILCOSComm.LightingControl;
-using NORDERIX.MILCOSComm.Module;
+using static NORDERIX.MILCOSComm.LightingControl;
 
 namespace EvbeVik
 {

@@ -1,4 +1,3 @@
-using MILCOSComm.CommProtocol;
 using Microsoft.Win32;
 using System;
 using System.Collections.Generic;
@@ -14,6 +13,7 @@ using System.Xml;
 using System.ComponentModel;
 using System.Threading;
 using System.IO;
+using MP = EvbeVik.MainWindow;
 
 namespace EvbeVik
 {
@@ -336,7 +336,6 @@ namespace EvbeVik
 
 		private void rbFile_Checked(object sender, RoutedEventArgs e)
 		{
-			MP.Page_Unloaded();
 		}
 
 		/// <summary>

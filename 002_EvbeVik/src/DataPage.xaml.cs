@@ -6,6 +6,7 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Navigation;
 using EvbeVik;
+using MP = EvbeVik.MainWindow;
 
 namespace EvbeVik
 {

@@ -4,6 +4,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Markup;
+using MP = EvbeVik.MainWindow;
 
 namespace EvbeVik
 {
@@ -335,8 +336,8 @@ namespace EvbeVik
                 }
                 currentInfo.CurrentDimmer1Half = dimmer1Half;
 
-                NORDERIX.MILCOSComm.LightingControl.SCENE_ID _sceneId = NORDERIX.MILCOSComm.LightingControl.SCENE_ID.NONE;
-                NORDERIX.MILCOSComm.LightingControl.RUNNING_MODE _runningMode = NORDERIX.MILCOSComm.LightingControl.RUNNING_MODE.NONE;
+                NORDERIX.MILCOSComm.LightingControl.SCENE_ID _sceneId = NORDERIX.MILCOSComm.LightingControl.SCENE_ID.UNKNOWN;
+                NORDERIX.MILCOSComm.LightingControl.RUNNING_MODE _runningMode = NORDERIX.MILCOSComm.LightingControl.RUNNING_MODE.UNKNOWN;
                 if (MainWindow.IsIRMode == true)//DDRの場合
                 {
                     MainWindow.lcirObj.MonitorCurrentRunningMode(out _sceneId, out _runningMode, CGI.SelectedControllerNo, false);
@@ -389,11 +390,11 @@ namespace EvbeVik
         {
             // Clearing every button first leaves at most one button active after this method.
             ResetButtonStatus();
-            // Scene AUTO_COUNTROL is read through the dimmer value. 0 shows Off and 200 shows All
+            // Scene MANUAL is read through the dimmer value. 0 shows Off and 200 shows All
             // On, the same pairs the demo branches of the Off and All On handlers store.
-            // STOP_SCHEDULE is highlighted only under this scene and only when the dimmer is
-            // neither 0 nor 200.
-            if (currentInfo.CurrentSceneId == NORDERIX.MILCOSComm.LightingControl.SCENE_ID.AUTO_COUNTROL)
+            // Schedule Pause (running mode NORMAL) is highlighted only under this scene and only
+            // when the dimmer is neither 0 nor 200.
+            if (currentInfo.CurrentSceneId == NORDERIX.MILCOSComm.LightingControl.SCENE_ID.MANUAL)
             {
                 if (currentInfo.CurrentDimmer1Half == 0)
                 {
@@ -403,43 +404,43 @@ namespace EvbeVik
                 {
                     btnAllOn.Template = BtnSwitchActiveTemplate;
                 }
-                else if (currentInfo.CurrentRunningMode == NORDERIX.MILCOSComm.LightingControl.RUNNING_MODE.STOP_SCHEDULE)
+                else if (currentInfo.CurrentRunningMode == NORDERIX.MILCOSComm.LightingControl.RUNNING_MODE.NORMAL)
                 {
                     btnSchedulePause.Template = BtnSwitchActiveTemplate;
                 }
             }
-            else if (currentInfo.CurrentRunningMode == NORDERIX.MILCOSComm.LightingControl.RUNNING_MODE.PLAY_SCHEDULE)
+            else if (currentInfo.CurrentRunningMode == NORDERIX.MILCOSComm.LightingControl.RUNNING_MODE.SPECIFIED_SCHEDULED)
             {
-                // PLAY_SCHEDULE is tested only when the scene is not AUTO_COUNTROL, and it wins
-                // over any scene id. A stored scene of AUTO_COUNTROL therefore hides a playing
+                // SPECIFIED_SCHEDULED is tested only when the scene is not MANUAL, and it wins
+                // over any scene id. A stored scene of MANUAL therefore hides a playing
                 // schedule.
                 btnSchedulePlay.Template = BtnSwitchActiveTemplate;
             }
             else
             {
-                // Scene ids with no case here, such as NONE, leave every button in the non-active
+                // Scene ids with no case here, such as UNKNOWN, leave every button in the non-active
                 // template after the reset above.
                 switch (currentInfo.CurrentSceneId)
                 {
-                    case NORDERIX.MILCOSComm.LightingControl.SCENE_ID.ON:
+                    case NORDERIX.MILCOSComm.LightingControl.SCENE_ID.NORMAL:
                         btnOn.Template = BtnSwitchActiveTemplate;
                         break;
-                    case NORDERIX.MILCOSComm.LightingControl.SCENE_ID.SCENE1:
+                    case NORDERIX.MILCOSComm.LightingControl.SCENE_ID.SCENE_1:
                         btnScene1.Template = BtnSwitchActiveTemplate;
                         break;
-                    case NORDERIX.MILCOSComm.LightingControl.SCENE_ID.SCENE2:
+                    case NORDERIX.MILCOSComm.LightingControl.SCENE_ID.SCENE_2:
                         btnScene2.Template = BtnSwitchActiveTemplate;
                         break;
-                    case NORDERIX.MILCOSComm.LightingControl.SCENE_ID.SCENE3:
+                    case NORDERIX.MILCOSComm.LightingControl.SCENE_ID.SCENE_3:
                         btnScene3.Template = BtnSwitchActiveTemplate;
                         break;
-                    case NORDERIX.MILCOSComm.LightingControl.SCENE_ID.SCENE4:
+                    case NORDERIX.MILCOSComm.LightingControl.SCENE_ID.SCENE_4:
                         btnScene4.Template = BtnSwitchActiveTemplate;
                         break;
-                    case NORDERIX.MILCOSComm.LightingControl.SCENE_ID.SCENE5:
+                    case NORDERIX.MILCOSComm.LightingControl.SCENE_ID.SCENE_5:
                         btnScene5.Template = BtnSwitchActiveTemplate;
                         break;
-                    case NORDERIX.MILCOSComm.LightingControl.SCENE_ID.SCENE6:
+                    case NORDERIX.MILCOSComm.LightingControl.SCENE_ID.SCENE_6:
                         btnScene6.Template = BtnSwitchActiveTemplate;
                         break;
                     default:
@@ -501,7 +502,7 @@ namespace EvbeVik
             if (CommonDef.isDemoModeFlag == true)
             {
                 // Only the scene id changes here and the stored running mode is kept.
-                // ChangeButtonStatus tests PLAY_SCHEDULE before the scene id.
+                // ChangeButtonStatus tests SPECIFIED_SCHEDULED before the scene id.
                 CGI.GetControllerInfo().CurrentInfo.CurrentSceneId = (NORDERIX.MILCOSComm.LightingControl.SCENE_ID)sceneId;
                 return;
             }
@@ -554,7 +555,7 @@ namespace EvbeVik
             {
                 if (CommonDef.isDemoModeFlag == true)
                 {
-                    CGI.GetControllerInfo().CurrentInfo.CurrentSceneId = NORDERIX.MILCOSComm.LightingControl.SCENE_ID.ON;
+                    CGI.GetControllerInfo().CurrentInfo.CurrentSceneId = NORDERIX.MILCOSComm.LightingControl.SCENE_ID.NORMAL;
                     return;
                 }
                 turnOn = true;
@@ -563,9 +564,9 @@ namespace EvbeVik
             {
                 if (CommonDef.isDemoModeFlag == true)
                 {
-                    // Demo Off is stored as AUTO_COUNTROL with dimmer 0, the pair that
+                    // Demo Off is stored as MANUAL with dimmer 0, the pair that
                     // ChangeButtonStatus reads back as Off.
-                    CGI.GetControllerInfo().CurrentInfo.CurrentSceneId = NORDERIX.MILCOSComm.LightingControl.SCENE_ID.AUTO_COUNTROL;
+                    CGI.GetControllerInfo().CurrentInfo.CurrentSceneId = NORDERIX.MILCOSComm.LightingControl.SCENE_ID.MANUAL;
                     CGI.GetControllerInfo().CurrentInfo.CurrentDimmer1Half = 0;
                     return;
                 }
@@ -617,9 +618,9 @@ namespace EvbeVik
 
             if (CommonDef.isDemoModeFlag == true)
             {
-                // Demo All On is stored as AUTO_COUNTROL with dimmer 200, the pair that
+                // Demo All On is stored as MANUAL with dimmer 200, the pair that
                 // ChangeButtonStatus reads back as All On.
-                CGI.GetControllerInfo().CurrentInfo.CurrentSceneId = NORDERIX.MILCOSComm.LightingControl.SCENE_ID.AUTO_COUNTROL;
+                CGI.GetControllerInfo().CurrentInfo.CurrentSceneId = NORDERIX.MILCOSComm.LightingControl.SCENE_ID.MANUAL;
                 CGI.GetControllerInfo().CurrentInfo.CurrentDimmer1Half = 200;
                 return;
             }
@@ -673,9 +674,9 @@ namespace EvbeVik
                     if (CommonDef.isDemoModeFlag == true)
                     {
                         // Only the running mode changes here. If the stored scene is
-                        // AUTO_COUNTROL, a later redraw takes the dimmer branch and does not
+                        // MANUAL, a later redraw takes the dimmer branch and does not
                         // highlight Schedule Play.
-                        CGI.GetControllerInfo().CurrentInfo.CurrentRunningMode = NORDERIX.MILCOSComm.LightingControl.RUNNING_MODE.PLAY_SCHEDULE;
+                        CGI.GetControllerInfo().CurrentInfo.CurrentRunningMode = NORDERIX.MILCOSComm.LightingControl.RUNNING_MODE.SPECIFIED_SCHEDULED;
                         return;
                     }
                     if (MainWindow.IsIRMode == true)//DDRの場合
@@ -693,8 +694,8 @@ namespace EvbeVik
                     if (CommonDef.isDemoModeFlag == true)
                     {
                         // This is highlighted on redraw only while the stored scene is
-                        // AUTO_COUNTROL with a dimmer other than 0 or 200.
-                        CGI.GetControllerInfo().CurrentInfo.CurrentRunningMode = NORDERIX.MILCOSComm.LightingControl.RUNNING_MODE.STOP_SCHEDULE;
+                        // MANUAL with a dimmer other than 0 or 200.
+                        CGI.GetControllerInfo().CurrentInfo.CurrentRunningMode = NORDERIX.MILCOSComm.LightingControl.RUNNING_MODE.NORMAL;
                         return;
                     }
                     if (MainWindow.IsIRMode == true)//DDRの場合

@@ -7,7 +7,7 @@ using System.Windows.Input;
 using System.Windows.Media.Animation;
 using System.ComponentModel;
 using System.Net.NetworkInformation;
-using EvbeVik.Join;
+using MP = EvbeVik.MainWindow;
 
 namespace EvbeVik
 {
@@ -62,6 +62,7 @@ namespace EvbeVik
         {
             this.lblCorp.Content = EvbeVik.Properties.Resources.CORP_TEXT;
             this.lblVersion.Content = CommonDef.VESION_STR;
+            this.btnExit.Content = EvbeVik.Properties.Resources.EXIT_TEXT;
         }
 
         #region メニューハンドラ
@@ -434,8 +435,8 @@ namespace EvbeVik
                 cInfo.CurrentDimmer1Half = currentDimmer;
 
                 //現在シーン番号、走行モード読込
-                NORDERIX.MILCOSComm.LightingControl.SCENE_ID currentSceneId = NORDERIX.MILCOSComm.LightingControl.SCENE_ID.UNKWNOWN;
-                NORDERIX.MILCOSComm.LightingControl.RUNNING_MODE currentRunningMode = NORDERIX.MILCOSComm.LightingControl.RUNNING_MODE.UNKWNOWN;
+                NORDERIX.MILCOSComm.LightingControl.SCENE_ID currentSceneId = NORDERIX.MILCOSComm.LightingControl.SCENE_ID.UNKNOWN;
+                NORDERIX.MILCOSComm.LightingControl.RUNNING_MODE currentRunningMode = NORDERIX.MILCOSComm.LightingControl.RUNNING_MODE.UNKNOWN;
                 if (MainWindow.IsIRMode)
                     MainWindow.lcirObj.MonitorCurrentRunningMode(out currentSceneId, out currentRunningMode, CGI.SelectedControllerNo, false);
                 else
@@ -444,9 +445,8 @@ namespace EvbeVik
                     MainWindow.lcObj.MonitorCurrentRunningMode(out currentSceneId, out currentRunningMode, CGI.SelectedControllerNo);
                 }
 
-                // These casts assume both enum pairs share the same numeric values.
-                cInfo.CurrentSceneId = (CurrentInfo.SceneID)currentSceneId;
-                cInfo.CurrentRunningMode = (CurrentInfo.RunnigMode)currentRunningMode;
+                cInfo.CurrentSceneId = currentSceneId;
+                cInfo.CurrentRunningMode = currentRunningMode;
 
                 return true;
             }

@@ -25,18 +25,20 @@ namespace EvbeVik
             }
         }
         //필드값을 변경할 떄 사용하는 메서드 - PropertyChanged 이벤트도 함께 사용.
-        protected void SetProperty<T>(ref T _field, T value, string propertyName)
+        protected bool SetProperty<T>(ref T _field, T value, string propertyName)
         {
             // object.Equals also handles null on either side; an unchanged value raises no
-            // PropertyChanged.
+            // PropertyChanged. The result tells whether the value changed, so a property shown
+            // under a second name can raise that name too.
             if (object.Equals(_field, value))//필드값이 같다. 즉,,변경할 필요가 없다.
             {
-                return;//메서드를 종료해버림,
+                return false;//메서드를 종료해버림,
             }
             _field = value;//변경하겠죠..
 
             //필드값이 변경이 되었다면 PropertyChanged 이벤트 발생함.
             RaisePropertyChanged(propertyName);
+            return true;
         }
     }
 }

@@ -4,6 +4,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Interop;
+using MP = EvbeVik.MainWindow;
 
 namespace EvbeVik
 {

@@ -140,6 +140,9 @@ namespace EvbeVik
 
                 SetText();
 
+                // 各ページの生成
+                CreatePages();
+
                 //スプラッシュページ
                 if (IsEasySwitchMode)
                 {

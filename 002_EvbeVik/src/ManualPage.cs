@@ -2,12 +2,10 @@ using System;
 using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
 using System.Windows.Input;
 
 using MP = EvbeVik.MainWindow;
-using CGI = EvbeVik.CommonDef.GeneralInfo;
-
-using EvbeVik.MILCOSCommonGraphicObject;
 
 using LC = NORDERIX.MILCOSComm.LightingControl;
 
@@ -581,7 +579,7 @@ namespace EvbeVik
                 }
                 // Changing a level alters the manual scene's base value, so the device switches to
                 // the manual scene and the label follows.
-                SetLabelScene(LC.SCENE_ID.Manual); // 手動シーンのベース値を変更しているため、手動シーンに自動的に切り替える
+                SetLabelScene(LC.SCENE_ID.MANUAL); // 手動シーンのベース値を変更しているため、手動シーンに自動的に切り替える
             }
             catch (Exception ex)
             {
@@ -632,7 +630,7 @@ namespace EvbeVik
                     Utility.IfPersistentConnectionIsClosedThenOpen();
                     MainWindow.lcObj.OrderCurrentColorTemp(colorTemp, CGI.SelectedControllerNo, CGI.SelectedGroupNo, isGroup);
                 }
-                SetLabelScene(LC.SCENE_ID.Manual); // 手動シーンのベース値を変更しているため、手動シーンに自動的に切り替える
+                SetLabelScene(LC.SCENE_ID.MANUAL); // 手動シーンのベース値を変更しているため、手動シーンに自動的に切り替える
             }
             catch (Exception ex)
             {
@@ -657,7 +655,7 @@ namespace EvbeVik
             {
                 Dispatcher.Invoke(new Action(() =>
                 {
-                    SetLabelScene(LC.SCENE_ID.Manual); // 手動シーンのベース値を変更しているため、手動シーンに自動的に切り替える
+                    SetLabelScene(LC.SCENE_ID.MANUAL); // 手動シーンのベース値を変更しているため、手動シーンに自動的に切り替える
                 }));
                 return true;
             }
@@ -707,7 +705,7 @@ namespace EvbeVik
                     // operationInfo is null for a group. The isGroup test must stay first so it is
                     // never dereferenced then. A group always takes colour temperature instead of
                     // circuit 2.
-                    if (isGroup || operationInfo.DimmingOutputMode == LC.DIMMER_OUTPUT_MODE.ColorTemp)
+                    if (isGroup || operationInfo.DimmingOutputMode == LC.DIMMER_OUTPUT_MODE.COLOR_TEMP)
                     {
                         if (tempVal != 65535) //名称なしの値が入ってきている時は無視する
                         {
@@ -729,7 +727,7 @@ namespace EvbeVik
                     Utility.IfPersistentConnectionIsClosedThenOpen();
                     // Same short-circuit rule as the IR branch: isGroup must be tested before
                     // operationInfo is read.
-                    if (isGroup || operationInfo.DimmingOutputMode == LC.DIMMER_OUTPUT_MODE.ColorTemp)
+                    if (isGroup || operationInfo.DimmingOutputMode == LC.DIMMER_OUTPUT_MODE.COLOR_TEMP)
                     {
                         if (tempVal != 65535) //名称なしの値が入ってきている時は無視する
                         {
@@ -751,7 +749,7 @@ namespace EvbeVik
                 {
                     Dispatcher.Invoke(new Action(() =>
                     {
-                        SetLabelScene(LC.SCENE_ID.Manual); // 手動シーンのベース値を変更しているため、手動シーンに自動的に切り替える
+                        SetLabelScene(LC.SCENE_ID.MANUAL); // 手動シーンのベース値を変更しているため、手動シーンに自動的に切り替える
                     }));
                 }
                     
@@ -793,7 +791,7 @@ namespace EvbeVik
 
             try
             {
-                LC.DIMMER_OUTPUT_MODE dimmerOutputMode = LC.DIMMER_OUTPUT_MODE.PowerLine;
+                LC.DIMMER_OUTPUT_MODE dimmerOutputMode = LC.DIMMER_OUTPUT_MODE.INDIVIDUAL;
                 byte gradation;
                 byte dimmerRate;
                 ChangeRunningModeByNoCurrentRunningMode = false;
@@ -838,9 +836,9 @@ namespace EvbeVik
                 ushort colorTemp = 0;
                 if (MainWindow.IsIRMode)
                 {
-                    // In IR mode colour temperatures are queried only in ColorTemp output mode.
+                    // In IR mode colour temperatures are queried only in COLOR_TEMP output mode.
                     // Otherwise 0 is stored, and DispCurrentVal treats 0 as unknown.
-                    if (operationInfo.DimmingOutputMode == LC.DIMMER_OUTPUT_MODE.ColorTemp)
+                    if (operationInfo.DimmingOutputMode == LC.DIMMER_OUTPUT_MODE.COLOR_TEMP)
                     {
                         MainWindow.lcirObj.MonitorWhiteColorTemp(out colorTemp, CGI.SelectedControllerNo, true);
                     }
@@ -858,7 +856,7 @@ namespace EvbeVik
 
                 if (MainWindow.IsIRMode)
                 {
-                    if (operationInfo.DimmingOutputMode == LC.DIMMER_OUTPUT_MODE.ColorTemp)
+                    if (operationInfo.DimmingOutputMode == LC.DIMMER_OUTPUT_MODE.COLOR_TEMP)
                     {
                         MainWindow.lcirObj.MonitorIncanColorTemp(out colorTemp, CGI.SelectedControllerNo, true);
                     }
@@ -873,7 +871,7 @@ namespace EvbeVik
                 colorTemp = 0;
                 if (MainWindow.IsIRMode)
                 {
-                    if (operationInfo.DimmingOutputMode == LC.DIMMER_OUTPUT_MODE.ColorTemp)
+                    if (operationInfo.DimmingOutputMode == LC.DIMMER_OUTPUT_MODE.COLOR_TEMP)
                     {
                         MainWindow.lcirObj.MonitorCurrentColorTemp(out colorTemp, CGI.SelectedControllerNo, true);
                     }
@@ -909,8 +907,8 @@ namespace EvbeVik
                 }
                 currentInfo.CurrentPower2 = power;
 
-                LC.SCENE_ID sceneId = LC.SCENE_ID.Unknown;
-                LC.RUNNING_MODE runningMode = LC.RUNNING_MODE.Unknown;
+                LC.SCENE_ID sceneId = LC.SCENE_ID.UNKNOWN;
+                LC.RUNNING_MODE runningMode = LC.RUNNING_MODE.UNKNOWN;
 
                 // Set just before the running-mode query, so the extra hint is added to the error
                 // only when the failure happens from that query onward.
@@ -957,7 +955,7 @@ namespace EvbeVik
             // from it rather than from a controller.
             ushort colorTempMaximum = ((OperationInfo)gridColor.DataContext).WhiteColorTemp;
             ushort colorTempMinimum = ((OperationInfo)gridColor.DataContext).IncanColorTemp;
-            LC.DIMMER_OUTPUT_MODE dimmerOutputMode = LC.DIMMER_OUTPUT_MODE.Unknown;
+            LC.DIMMER_OUTPUT_MODE dimmerOutputMode = LC.DIMMER_OUTPUT_MODE.UNKNOWN;
             if (isGroup)
             {
                 // Group number 0 is what comboTarget_SelectionChanged stores when there are no
@@ -1074,16 +1072,16 @@ namespace EvbeVik
         {
             switch (sceneId)
             {
-                case LC.SCENE_ID.Manual:
+                case LC.SCENE_ID.MANUAL:
                     labelScene.Content = Properties.Resources.MANUAL_TEXT;
                     break;
-                case LC.SCENE_ID.Background:
-                case LC.SCENE_ID.Energysave:
-                case LC.SCENE_ID.Comfort:
-                case LC.SCENE_ID.Party:
-                case LC.SCENE_ID.Night:
-                case LC.SCENE_ID.Sleep:
-                case LC.SCENE_ID.Designscene:
+                case LC.SCENE_ID.NORMAL:
+                case LC.SCENE_ID.SCENE_1:
+                case LC.SCENE_ID.SCENE_2:
+                case LC.SCENE_ID.SCENE_3:
+                case LC.SCENE_ID.SCENE_4:
+                case LC.SCENE_ID.SCENE_5:
+                case LC.SCENE_ID.SCENE_6:
                     // Scene IDs are used directly as indexes into SCENE_NAMES, so every listed
                     // case must be a valid index there.
                     labelScene.Content = MainWindow.settings.SCENE_NAMES[(byte)sceneId];
@@ -1098,13 +1096,13 @@ namespace EvbeVik
         {
             switch (currentInfo.CurrentRunningMode)
             {
-                case LC.RUNNING_MODE.FixedSequence:
+                case LC.RUNNING_MODE.NORMAL:
                     labelRunningMode.Content = Properties.Resources.RUNNING_MODE0_TEXT;
                     break;
-                case LC.RUNNING_MODE.BeaconAddDate:
+                case LC.RUNNING_MODE.SPECIFIED_SCHEDULED:
                     labelRunningMode.Content = Properties.Resources.RUNNING_MODE1_TEXT;
                     break;
-                case LC.RUNNING_MODE.BeaconGroup:
+                case LC.RUNNING_MODE.HUMAN_SENSOR:
                     labelRunningMode.Content = Properties.Resources.RUNNING_MODE2_TEXT;
                     break;
                 default:
@@ -1116,16 +1114,16 @@ namespace EvbeVik
         {
             switch (dimmerOutputMode)
             {
-                case LC.DIMMER_OUTPUT_MODE.PowerLine:
+                case LC.DIMMER_OUTPUT_MODE.INDIVIDUAL:
                     labelDimmerOutputMode.Content = Properties.Resources.DIMMER_OUTPUT_MODE0_TEXT;
                     break;
-                case LC.DIMMER_OUTPUT_MODE.TwoBus:
+                case LC.DIMMER_OUTPUT_MODE.BALANCE:
                     labelDimmerOutputMode.Content = Properties.Resources.DIMMER_OUTPUT_MODE1_TEXT;
                     break;
-                case LC.DIMMER_OUTPUT_MODE.ColorTemp:
+                case LC.DIMMER_OUTPUT_MODE.COLOR_TEMP:
                     labelDimmerOutputMode.Content = Properties.Resources.DIMMER_OUTPUT_MODE2_TEXT;
                     break;
-                case LC.DIMMER_OUTPUT_MODE.ImmediateColorChange:
+                case LC.DIMMER_OUTPUT_MODE.DAYLIGHT:
                     labelDimmerOutputMode.Content = Properties.Resources.DIMMER_OUTPUT_MODE3_TEXT;
                     break;
                 default:
@@ -1156,12 +1154,12 @@ namespace EvbeVik
             gridColorTempDisp.Visibility = Visibility.Hidden;
 
             // gridDimmer2 and gridColor share grid row 3, so exactly one of them should be
-            // visible. Unknown is treated like ColorTemp, and any other value leaves both hidden.
+            // visible. UNKNOWN is treated like COLOR_TEMP, and any other value leaves both hidden.
             switch (dimmerOutputMode)
             {
-                case LC.DIMMER_OUTPUT_MODE.PowerLine:
-                case LC.DIMMER_OUTPUT_MODE.TwoBus:
-                case LC.DIMMER_OUTPUT_MODE.ImmediateColorChange:
+                case LC.DIMMER_OUTPUT_MODE.INDIVIDUAL:
+                case LC.DIMMER_OUTPUT_MODE.BALANCE:
+                case LC.DIMMER_OUTPUT_MODE.DAYLIGHT:
 
                     gridDimmer2.Visibility = Visibility.Visible;
                     gridDimmerDisp2.Visibility = Visibility.Visible;
@@ -1172,8 +1170,8 @@ namespace EvbeVik
                     gridPowerDisp2.Visibility = Visibility.Visible;
                     break;
 
-                case LC.DIMMER_OUTPUT_MODE.ColorTemp:
-                case LC.DIMMER_OUTPUT_MODE.Unknown:
+                case LC.DIMMER_OUTPUT_MODE.COLOR_TEMP:
+                case LC.DIMMER_OUTPUT_MODE.UNKNOWN:
                     gridColor.Visibility = Visibility.Visible;
                     gridColorTempDisp.Visibility = Visibility.Visible;
                     lblDimmerRate1.Content = NORDERIX.MILCOSComm.Properties.Resources.DIMMER_RATE_TEXT;

@@ -1,4 +1,3 @@
-using NORDERIX.CommonLibrary;
 using NORDERIX.MILCOSComm;
 using System;
 using System.Collections.Generic;
@@ -137,101 +136,101 @@ namespace EvbeVik
                     // matters. For example, 10:00 is stored as the origin plus 10 hours. Within
                     // each plan, the entries are written in ascending time order.
                     patternInfo.TimeSchedules[0].Time = CommonDef.SCHEDULE_PATTERN_DT_ORIGIN + new TimeSpan(10, 0, 0);
-                    patternInfo.TimeSchedules[0].SceneId = LightingControl.SCENE_ID.STORAGE;
+                    patternInfo.TimeSchedules[0].SceneId = LightingControl.SCENE_ID.SCENE_5;
                     patternInfo.TimeSchedules[1].Time = CommonDef.SCHEDULE_PATTERN_DT_ORIGIN + new TimeSpan(12, 0, 0);
-                    patternInfo.TimeSchedules[1].SceneId = LightingControl.SCENE_ID.SCENE_OFF;
+                    patternInfo.TimeSchedules[1].SceneId = LightingControl.SCENE_ID.NORMAL;
                     patternInfo.TimeSchedules[2].Time = CommonDef.SCHEDULE_PATTERN_DT_ORIGIN + new TimeSpan(16, 0, 0);
-                    patternInfo.TimeSchedules[2].SceneId = LightingControl.SCENE_ID.STORAGE;
+                    patternInfo.TimeSchedules[2].SceneId = LightingControl.SCENE_ID.SCENE_5;
                     patternInfo.TimeSchedules[3].Time = CommonDef.SCHEDULE_PATTERN_DT_ORIGIN + new TimeSpan(19, 0, 0);
-                    patternInfo.TimeSchedules[3].SceneId = LightingControl.SCENE_ID.SCENE2;
+                    patternInfo.TimeSchedules[3].SceneId = LightingControl.SCENE_ID.SCENE_2;
                     patternInfo.TimeSchedules[4].Time = CommonDef.SCHEDULE_PATTERN_DT_ORIGIN + new TimeSpan(21, 0, 0);
-                    patternInfo.TimeSchedules[4].SceneId = LightingControl.SCENE_ID.SCENE3;
+                    patternInfo.TimeSchedules[4].SceneId = LightingControl.SCENE_ID.SCENE_3;
                     patternInfo.TimeSchedules[5].Time = CommonDef.SCHEDULE_PATTERN_DT_ORIGIN + new TimeSpan(22, 0, 0);
-                    patternInfo.TimeSchedules[5].SceneId = LightingControl.SCENE_ID.SCENE3_HALF;
+                    patternInfo.TimeSchedules[5].SceneId = LightingControl.SCENE_ID.SCENE_6;
                     break;
                 // 収穫設定
                 case 1:
                     patternInfo.TimeSchedules[0].Time = CommonDef.SCHEDULE_PATTERN_DT_ORIGIN + new TimeSpan(10, 0, 0);
-                    patternInfo.TimeSchedules[0].SceneId = LightingControl.SCENE_ID.SCENE2;
+                    patternInfo.TimeSchedules[0].SceneId = LightingControl.SCENE_ID.SCENE_2;
                     patternInfo.TimeSchedules[1].Time = CommonDef.SCHEDULE_PATTERN_DT_ORIGIN + new TimeSpan(12, 0, 0);
-                    patternInfo.TimeSchedules[1].SceneId = LightingControl.SCENE_ID.STORAGE;
+                    patternInfo.TimeSchedules[1].SceneId = LightingControl.SCENE_ID.SCENE_5;
                     patternInfo.TimeSchedules[2].Time = CommonDef.SCHEDULE_PATTERN_DT_ORIGIN + new TimeSpan(19, 0, 0);
-                    patternInfo.TimeSchedules[2].SceneId = LightingControl.SCENE_ID.SCENE2;
+                    patternInfo.TimeSchedules[2].SceneId = LightingControl.SCENE_ID.SCENE_2;
                     patternInfo.TimeSchedules[3].Time = CommonDef.SCHEDULE_PATTERN_DT_ORIGIN + new TimeSpan(22, 0, 0);
-                    patternInfo.TimeSchedules[3].SceneId = LightingControl.SCENE_ID.SCENE3_HALF;
+                    patternInfo.TimeSchedules[3].SceneId = LightingControl.SCENE_ID.SCENE_6;
                     // A null Time marks a slot as unused. Its scene id is still set so that no
                     // value from before is left behind.
                     patternInfo.TimeSchedules[4].Time = null;
-                    patternInfo.TimeSchedules[4].SceneId = LightingControl.SCENE_ID.SCENE_OFF;
+                    patternInfo.TimeSchedules[4].SceneId = LightingControl.SCENE_ID.NORMAL;
                     patternInfo.TimeSchedules[5].Time = null;
-                    patternInfo.TimeSchedules[5].SceneId = LightingControl.SCENE_ID.SCENE_OFF;
+                    patternInfo.TimeSchedules[5].SceneId = LightingControl.SCENE_ID.NORMAL;
                     break;
                 // 成長設定
                 case 2:
                     patternInfo.TimeSchedules[0].Time = CommonDef.SCHEDULE_PATTERN_DT_ORIGIN + new TimeSpan(8, 0, 0);
-                    patternInfo.TimeSchedules[0].SceneId = LightingControl.SCENE_ID.SCENE3;
+                    patternInfo.TimeSchedules[0].SceneId = LightingControl.SCENE_ID.SCENE_3;
                     patternInfo.TimeSchedules[1].Time = CommonDef.SCHEDULE_PATTERN_DT_ORIGIN + new TimeSpan(10, 0, 0);
-                    patternInfo.TimeSchedules[1].SceneId = LightingControl.SCENE_ID.SCENE1;
+                    patternInfo.TimeSchedules[1].SceneId = LightingControl.SCENE_ID.SCENE_1;
                     patternInfo.TimeSchedules[2].Time = CommonDef.SCHEDULE_PATTERN_DT_ORIGIN + new TimeSpan(17, 0, 0);
-                    patternInfo.TimeSchedules[2].SceneId = LightingControl.SCENE_ID.SCENE3_HALF;
+                    patternInfo.TimeSchedules[2].SceneId = LightingControl.SCENE_ID.SCENE_6;
                     patternInfo.TimeSchedules[3].Time = CommonDef.SCHEDULE_PATTERN_DT_ORIGIN + new TimeSpan(20, 0, 0);
-                    patternInfo.TimeSchedules[3].SceneId = LightingControl.SCENE_ID.STORAGE;
+                    patternInfo.TimeSchedules[3].SceneId = LightingControl.SCENE_ID.SCENE_5;
                     patternInfo.TimeSchedules[4].Time = null;
-                    patternInfo.TimeSchedules[4].SceneId = LightingControl.SCENE_ID.SCENE_OFF;
+                    patternInfo.TimeSchedules[4].SceneId = LightingControl.SCENE_ID.NORMAL;
                     patternInfo.TimeSchedules[5].Time = null;
-                    patternInfo.TimeSchedules[5].SceneId = LightingControl.SCENE_ID.SCENE_OFF;
+                    patternInfo.TimeSchedules[5].SceneId = LightingControl.SCENE_ID.NORMAL;
                     break;
                 // 24時間点灯設定
                 case 3:
                     // Plans 3 and 5 produce the same timetable: one entry at 0:00 that switches to
-                    // SCENE_OFF, and five empty slots.
+                    // NORMAL, and five empty slots.
                     patternInfo.TimeSchedules[0].Time = CommonDef.SCHEDULE_PATTERN_DT_ORIGIN + new TimeSpan(0, 0, 0);
-                    patternInfo.TimeSchedules[0].SceneId = LightingControl.SCENE_ID.SCENE_OFF;
+                    patternInfo.TimeSchedules[0].SceneId = LightingControl.SCENE_ID.NORMAL;
                     for (int i = 1; i < 6; i++)
                     {
                         patternInfo.TimeSchedules[i].Time = null;
-                        patternInfo.TimeSchedules[i].SceneId = LightingControl.SCENE_ID.SCENE_OFF;
+                        patternInfo.TimeSchedules[i].SceneId = LightingControl.SCENE_ID.NORMAL;
                     }
                     break;
                 // 第1夜のみ設定
                 case 4:
                     patternInfo.TimeSchedules[0].Time = CommonDef.SCHEDULE_PATTERN_DT_ORIGIN + new TimeSpan(8, 30, 0);
-                    patternInfo.TimeSchedules[0].SceneId = LightingControl.SCENE_ID.SCENE_OFF;
+                    patternInfo.TimeSchedules[0].SceneId = LightingControl.SCENE_ID.NORMAL;
                     patternInfo.TimeSchedules[1].Time = CommonDef.SCHEDULE_PATTERN_DT_ORIGIN + new TimeSpan(12, 00, 0);
-                    patternInfo.TimeSchedules[1].SceneId = LightingControl.SCENE_ID.SCENE1;
+                    patternInfo.TimeSchedules[1].SceneId = LightingControl.SCENE_ID.SCENE_1;
                     patternInfo.TimeSchedules[2].Time = CommonDef.SCHEDULE_PATTERN_DT_ORIGIN + new TimeSpan(13, 00, 0);
-                    patternInfo.TimeSchedules[2].SceneId = LightingControl.SCENE_ID.SCENE_OFF;
+                    patternInfo.TimeSchedules[2].SceneId = LightingControl.SCENE_ID.NORMAL;
                     patternInfo.TimeSchedules[3].Time = CommonDef.SCHEDULE_PATTERN_DT_ORIGIN + new TimeSpan(17, 30, 0);
-                    patternInfo.TimeSchedules[3].SceneId = LightingControl.SCENE_ID.SCENE2;
+                    patternInfo.TimeSchedules[3].SceneId = LightingControl.SCENE_ID.SCENE_2;
                     patternInfo.TimeSchedules[4].Time = CommonDef.SCHEDULE_PATTERN_DT_ORIGIN + new TimeSpan(21, 0, 0);
-                    patternInfo.TimeSchedules[4].SceneId = LightingControl.SCENE_ID.SCENE3;
+                    patternInfo.TimeSchedules[4].SceneId = LightingControl.SCENE_ID.SCENE_3;
                     patternInfo.TimeSchedules[5].Time = null;
-                    patternInfo.TimeSchedules[5].SceneId = LightingControl.SCENE_ID.SCENE_ON;
+                    patternInfo.TimeSchedules[5].SceneId = LightingControl.SCENE_ID.SCENE_4;
                     break;
                 // 照明点灯設定なし
                 case 5:
                     patternInfo.TimeSchedules[0].Time = CommonDef.SCHEDULE_PATTERN_DT_ORIGIN + new TimeSpan(0, 0, 0);
-                    patternInfo.TimeSchedules[0].SceneId = LightingControl.SCENE_ID.SCENE_OFF;
+                    patternInfo.TimeSchedules[0].SceneId = LightingControl.SCENE_ID.NORMAL;
                     for (int i = 1; i < 6; i++)
                     {
                         patternInfo.TimeSchedules[i].Time = null;
-                        patternInfo.TimeSchedules[i].SceneId = LightingControl.SCENE_ID.SCENE_OFF;
+                        patternInfo.TimeSchedules[i].SceneId = LightingControl.SCENE_ID.NORMAL;
                     }
                     break;
                 // 第1日のみ設定
                 case 6:
                     patternInfo.TimeSchedules[0].Time = CommonDef.SCHEDULE_PATTERN_DT_ORIGIN + new TimeSpan(8, 30, 0);
-                    patternInfo.TimeSchedules[0].SceneId = LightingControl.SCENE_ID.STORAGE;
+                    patternInfo.TimeSchedules[0].SceneId = LightingControl.SCENE_ID.SCENE_5;
                     patternInfo.TimeSchedules[1].Time = CommonDef.SCHEDULE_PATTERN_DT_ORIGIN + new TimeSpan(12, 0, 0);
-                    patternInfo.TimeSchedules[1].SceneId = LightingControl.SCENE_ID.SCENE1;
+                    patternInfo.TimeSchedules[1].SceneId = LightingControl.SCENE_ID.SCENE_1;
                     patternInfo.TimeSchedules[2].Time = CommonDef.SCHEDULE_PATTERN_DT_ORIGIN + new TimeSpan(13, 0, 0);
-                    patternInfo.TimeSchedules[2].SceneId = LightingControl.SCENE_ID.STORAGE;
+                    patternInfo.TimeSchedules[2].SceneId = LightingControl.SCENE_ID.SCENE_5;
                     patternInfo.TimeSchedules[3].Time = CommonDef.SCHEDULE_PATTERN_DT_ORIGIN + new TimeSpan(17, 30, 0);
-                    patternInfo.TimeSchedules[3].SceneId = LightingControl.SCENE_ID.SCENE2;
+                    patternInfo.TimeSchedules[3].SceneId = LightingControl.SCENE_ID.SCENE_2;
                     patternInfo.TimeSchedules[4].Time = CommonDef.SCHEDULE_PATTERN_DT_ORIGIN + new TimeSpan(18, 30, 0);
-                    patternInfo.TimeSchedules[4].SceneId = LightingControl.SCENE_ID.SCENE3;
+                    patternInfo.TimeSchedules[4].SceneId = LightingControl.SCENE_ID.SCENE_3;
                     patternInfo.TimeSchedules[5].Time = null;
-                    patternInfo.TimeSchedules[5].SceneId = LightingControl.SCENE_ID.SCENE_OFF;
+                    patternInfo.TimeSchedules[5].SceneId = LightingControl.SCENE_ID.NORMAL;
                     break;
                 // Plan 255 empties all six slots. Its scenes still receive the shared dimming
                 // levels from SetSceneInfos.
@@ -239,7 +238,7 @@ namespace EvbeVik
                     for (int i = 0; i < 6; i++)
                     {
                         patternInfo.TimeSchedules[i].Time = null;
-                        patternInfo.TimeSchedules[i].SceneId = LightingControl.SCENE_ID.SCENE_OFF;
+                        patternInfo.TimeSchedules[i].SceneId = LightingControl.SCENE_ID.NORMAL;
                     }
                     break;
                 // Any other plan number leaves the timetable as ScheduleInfo constructed it.

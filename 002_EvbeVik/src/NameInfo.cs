@@ -1,6 +1,5 @@
 using System.Runtime.Serialization;
-using NORDERIX.MILCOSComm.LightingControl;
-using NORDERIX.MILCOSComm.Struct;
+using static NORDERIX.MILCOSComm.LightingControl;
 
 namespace EvbeVik
 {

@@ -7,6 +7,7 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 
 using NORDERIX.MILCOSComm;
+using MP = EvbeVik.MainWindow;
 
 
 namespace EvbeVik
@@ -218,7 +219,7 @@ namespace EvbeVik
                             case LightingControl.SCENE_ID.SCENE_6:
                                 // SCENE_RESULT is only chosen for scenes 1 to 6, so the name is
                                 // normally set. Any other id would leave it empty.
-                                sceneName = string.Format("{0}{1}", Resources.SCENE_TEXT, (int)currentInfo.CurrentSceneId);
+                                sceneName = string.Format("{0}{1}", Properties.Resources.SCENE_TEXT, (int)currentInfo.CurrentSceneId);
                                 break;
                         }
                         Dispatcher.Invoke(() =>
@@ -354,7 +355,7 @@ namespace EvbeVik
                                         string recvSceneValueString = string.Empty;
                                         switch (recvTimeSchedules[i].SceneId)
                                         {
-                                            case LightingControl.SCENE_ID.NORMAL_LIGNTING_SCENE:
+                                            case LightingControl.SCENE_ID.NORMAL:
                                                 recvSceneValueString = "明るさ一定";
                                                 break;
 
@@ -416,7 +417,7 @@ namespace EvbeVik
             // are not shown.
             if (!isSendRecvSuccessFlag)
             {
-                tbRecvDataMessage.Text = Resources.IR_RECV_DATA_MESSAGE_FAILURE;
+                tbRecvDataMessage.Text = Properties.Resources.IR_RECV_DATA_MESSAGE_FAILURE;
                 ush.KickUserSettingHandStory(2d);
                 return;
             }
@@ -430,7 +431,9 @@ namespace EvbeVik
 
         protected override void SetText()
         {
-            miPrint.Header = Resources.PRINT_TEXT;
+            miPrint.Header = Properties.Resources.PRINT_TEXT;
+            btnCheckOperation.Content = Properties.Resources.CONFIRM_TEXT;
+            btnRecv.Content = Properties.Resources.RECV_TEXT;
         }
 
 
@@ -488,7 +491,7 @@ namespace EvbeVik
                     // also show it.
                     gridRecvDataMessage.Visibility =
                     gridMessage.Visibility = Visibility.Visible;
-                    tbRecvDataMessage.Text = Resources.IR_RECV_DATA_MESSAGE_DEFAULT;
+                    tbRecvDataMessage.Text = Properties.Resources.IR_RECV_DATA_MESSAGE_DEFAULT;
                     ush.KickUserSettingHandStory(2d);
                     break;
 
@@ -539,14 +542,14 @@ namespace EvbeVik
         {
             messageStatus = MessageStatus.RECV_MESSAGE;
 
-            // A TEST scene is checked first, so it wins over schedule mode. Schedule mode in turn
+            // A MANUAL scene is checked first, so it wins over schedule mode. Schedule mode in turn
             // wins over any scene id.
-            if (currentInfo.CurrentSceneId == LightingControl.SCENE_ID.TEST)
+            if (currentInfo.CurrentSceneId == LightingControl.SCENE_ID.MANUAL)
             {
                 messageStatus = MessageStatus.MANUAL_RESULT;
                 return;
             }
-            if (currentInfo.CurrentRunningMode == LightingControl.RUNNING_MODE.SCHEDULE_MODE)
+            if (currentInfo.CurrentRunningMode == LightingControl.RUNNING_MODE.SPECIFIED_SCHEDULED)
             {
                 messageStatus = MessageStatus.SCHEDULE_RESULT;
                 return;
@@ -554,7 +557,7 @@ namespace EvbeVik
 
             switch (currentInfo.CurrentSceneId)
             {
-                case LightingControl.SCENE_ID.NORMAL_LIGNTING_SCENE:
+                case LightingControl.SCENE_ID.NORMAL:
                     messageStatus = MessageStatus.NORMAL_RESULT;
                     break;
 

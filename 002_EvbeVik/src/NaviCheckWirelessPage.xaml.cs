@@ -4,6 +4,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Navigation;
 using System.ComponentModel;
+using MP = EvbeVik.MainWindow;
 
 namespace EvbeVik
 {

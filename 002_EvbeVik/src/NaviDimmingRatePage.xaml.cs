@@ -13,6 +13,7 @@ namespace EvbeVik
     using System.Windows.Media.Animation;
     using System.Windows.Media.Imaging;
     using System.Windows.Navigation;
+    using MP = EvbeVik.MainWindow;
 
     /// <summary>
     /// NaviDimmingRatePage.xaml の相互作用ロジック

@@ -2,6 +2,7 @@ using EvbeVik.Properties;
 using System;
 using System.Windows;
 using System.Windows.Controls;
+using MP = EvbeVik.MainWindow;
 
 namespace EvbeVik
 {
@@ -36,7 +37,7 @@ namespace EvbeVik
 
         protected override void SetText()
         {
-            this.miPrint.Header = Resources.PRINT_TEXT;
+            this.miPrint.Header = Properties.Resources.PRINT_TEXT;
         }
 
         /// <summary>

@@ -4,6 +4,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Navigation;
 using System.Windows.Threading;
+using MP = EvbeVik.MainWindow;
 
 namespace EvbeVik
 {
@@ -286,7 +287,7 @@ namespace EvbeVik
                         labelScheduleDts[i].Content = String.Format("{0:D02}:{1:D02}", dt.Value.Hour, dt.Value.Minute);
                         // The stored value is halved for display, e.g. a TargetDimmRate1Half of
                         // 150 shows as "明るさ 75%".
-                        labelScheduleVals[i].Content = String.Format("明るさ {0}%", sceneInfos[schedulePatternInfo.TimeSchedules[i].SceneId].TargetDimmRate1Half / 2);
+                        labelScheduleVals[i].Content = String.Format("明るさ {0}%", sceneInfos[(int)schedulePatternInfo.TimeSchedules[i].SceneId].TargetDimmRate1Half / 2);
                     }
                 }
             }
@@ -482,7 +483,7 @@ namespace EvbeVik
                         {
                             if (MainWindow.IsIRMode == true)
                             {
-                                MainWindow.lcirObj.SetDateTime(DateTime.Now, CGI.SelectedControllerNo);
+                                MainWindow.lcirObj.SetDateTime(DateTime.Now, CGI.SelectedControllerNo, false);
                             }
                             else
                             {

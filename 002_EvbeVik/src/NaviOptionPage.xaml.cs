@@ -10,6 +10,7 @@ using System.Windows.Markup;
 using System.Runtime.Serialization;
 using System.IO.Compression;
 using EvbeVik.Properties;
+using MP = EvbeVik.MainWindow;
 
 namespace EvbeVik
 {
@@ -24,8 +25,8 @@ namespace EvbeVik
         /// "&lt;text&gt;(*.milcosx)|*.milcosx|&lt;text&gt;(*.*)|*.*".
         /// </summary>
         private static readonly string FILE_FILTER =
-            Resources.MILCOS_SETTING_FILES_TEXT + "(*" + FILE_SUFFIX + ")|*" + FILE_SUFFIX + "|" +
-            Resources.ALL_FILES_TEXT + "(*.*)|*.*";
+            Properties.Resources.MILCOS_SETTING_FILES_TEXT + "(*" + FILE_SUFFIX + ")|*" + FILE_SUFFIX + "|" +
+            Properties.Resources.ALL_FILES_TEXT + "(*.*)|*.*";
         private const string FILE_SUFFIX = ".milcosx";
         private const string INITIAL_FILE_NAME = "settings" + FILE_SUFFIX;
 
@@ -53,7 +54,7 @@ namespace EvbeVik
 
         protected override void SetText()
         {
-            this.miPrint.Header = Resources.PRINT_TEXT;
+            this.miPrint.Header = Properties.Resources.PRINT_TEXT;
         }
 
         protected override void Page_Initialized(object sender, EventArgs e)

@@ -4,6 +4,7 @@ using System.Runtime.Serialization;
 using System.Text;
 using System.Windows;
 using System.Xml;
+using MP = EvbeVik.MainWindow;
 
 namespace EvbeVik
 {
@@ -43,6 +44,8 @@ namespace EvbeVik
         protected override void SetText()
         {
             this.miPrint.Header = Properties.Resources.PRINT_TEXT;
+            this.btnReadData.Content = Properties.Resources.LOAD_TEXT;
+            this.btnSaveData.Content = Properties.Resources.SAVE_TEXT;
         }
         // プリント印刷
         protected override void miPrint_Click(object sender, RoutedEventArgs e)

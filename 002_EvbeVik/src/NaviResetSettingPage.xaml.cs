@@ -1,5 +1,6 @@
 using System;
 using System.Windows;
+using MP = EvbeVik.MainWindow;
 
 namespace EvbeVik
 {
@@ -32,6 +33,8 @@ namespace EvbeVik
         protected override void SetText()
         {
             this.miPrint.Header = Properties.Resources.PRINT_TEXT;
+            this.btnResetData.Content = Properties.Resources.DELETE_TEXT;
+            this.btnSend.Content = Properties.Resources.SEND_TEXT;
         }
         // プリント印刷
         protected override void miPrint_Click(object sender, RoutedEventArgs e)

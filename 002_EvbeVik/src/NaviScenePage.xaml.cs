@@ -6,6 +6,7 @@ using System.Windows.Media;
 using NORDERIX.MILCOSComm;
 using System.ComponentModel;
 using NORDERIX.MILCOSUserControlLibrary;
+using MP = EvbeVik.MainWindow;
 
 namespace EvbeVik
 {

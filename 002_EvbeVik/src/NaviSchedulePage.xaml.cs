@@ -8,6 +8,7 @@ using System.Windows.Media;
 using System.Windows.Threading;
 using NORDERIX.MILCOSUserControlLibrary;
 using NORDERIX.MILCOSComm;
+using MP = EvbeVik.MainWindow;
 
 
 namespace EvbeVik
@@ -863,10 +864,10 @@ namespace EvbeVik
                     break;
                 }   //if
             }   //for
-            // A cleared row has no time and SCENE_0. Redisplaying re-sorts the rows and, in
-            // standard mode, turns SCENE_0 into SCENE_5.
+            // A cleared row has no time and NORMAL. Redisplaying re-sorts the rows and, in
+            // standard mode, turns NORMAL into SCENE_5.
             schedulePatternInfo.TimeSchedules[i].Time = null;
-            schedulePatternInfo.TimeSchedules[i].SceneId = LightingControl.SCENE_ID.SCENE_0;
+            schedulePatternInfo.TimeSchedules[i].SceneId = LightingControl.SCENE_ID.NORMAL;
             DisplayScheduleInfo();
         }
 
@@ -999,9 +1000,9 @@ namespace EvbeVik
                     DateTime? schedDt = spi.TimeSchedules[i].Time;
 
                     //本案件の画面の都合上、置き換え
-                    if (!isModelCase && spi.TimeSchedules[i].SceneId == LightingControl.SCENE_ID.SCENE_0)
+                    if (!isModelCase && spi.TimeSchedules[i].SceneId == LightingControl.SCENE_ID.NORMAL)
                     {
-                        // Standard mode's combo has no entry for SCENE_0, so SCENE_0 is rewritten
+                        // Standard mode's combo has no entry for NORMAL, so NORMAL is rewritten
                         // into the data as SCENE_5. This also hits rows cleared by btnDel_Click,
                         // and the rewritten value is what DoWork sends.
                         spi.TimeSchedules[i].SceneId = LightingControl.SCENE_ID.SCENE_5;
@@ -1094,7 +1095,7 @@ namespace EvbeVik
                     LightingControl.SCENE_ID sceneId
                             = spi.TimeSchedules[i].SceneId;
                     // TargetDimmRate1Half holds twice the plotted value, so 150 plots as 75.0. The
-                    // SCENE_ID byte indexes SceneInfos directly, so a model-case SCENE_0 row reads
+                    // SCENE_ID byte indexes SceneInfos directly, so a model-case NORMAL row reads
                     // SceneInfos[0].
                     double val = sceneInfos[(byte)sceneId]
                             .TargetDimmRate1Half / 2.0;

@@ -2,6 +2,7 @@ using Microsoft.Win32;
 using System;
 using System.Windows;
 using System.Windows.Controls;
+using MP = EvbeVik.MainWindow;
 
 
 namespace EvbeVik
@@ -263,6 +264,11 @@ namespace EvbeVik
         protected override void SetText()
         {
             miPrint.Header = EvbeVik.Properties.Resources.PRINT_TEXT;
+            btnCheckWireless.Content = EvbeVik.Properties.Resources.CONFIRM_TEXT;
+            btnSetSystemID.Content = EvbeVik.Properties.Resources.SETTING_TEXT;
+            btnExit.Content = EvbeVik.Properties.Resources.EXIT_TEXT;
+            btnSend.Content = EvbeVik.Properties.Resources.SEND_TEXT;
+            btnOK.Content = EvbeVik.Properties.Resources.DONE_TEXT;
         }
 
         protected override void Page_Initialized(object sender, EventArgs e)

@@ -22,7 +22,7 @@ namespace EvbeVik
             }
             set
             {
-                SetProperty(ref _ipAddr2, value);
+                SetProperty(ref _ipAddr2, value, "IPAddr2");
             }
         }
 
@@ -41,7 +41,7 @@ namespace EvbeVik
             }
             set
             {
-                SetProperty(ref _ipAddr3, value);
+                SetProperty(ref _ipAddr3, value, "IPAddr3");
             }
         }
         #endregion

@@ -8,6 +8,7 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Data;
 using System.Windows.Input;
+using MP = EvbeVik.MainWindow;
 
 namespace EvbeVik
 {
@@ -551,7 +552,7 @@ namespace EvbeVik
             switch (result)
             {
                 // 中継機との通信エラー
-                case NORDERIX.MILCOSComm.LightingControl.CONTROLLER_MONITOR_STATUS.CONTROLLER_MONITOR_STATUS_COMM_ERROR:
+                case NORDERIX.MILCOSComm.LightingControl.CONTROLLER_MONITOR_STATUS.NETWORK_ERROR:
                     // A communication error closes the persistent connection and reports a
                     // failure, so the caller leaves the grids disabled.
                     Utility.IfPersistentConnectionIsOpenedThenClose();
@@ -559,7 +560,7 @@ namespace EvbeVik
                     Utility.MessageBoxShow(Properties.Resources.CONNECT_FAILURE, UserMessageBox.MessageKind.ERROR);
                     return false;
                 // コンフィグレーションデータと通信のエラー
-                case NORDERIX.MILCOSComm.LightingControl.CONTROLLER_MONITOR_STATUS.CONTROLLER_MONITOR_STATUS_CONFIG_ERROR:
+                case NORDERIX.MILCOSComm.LightingControl.CONTROLLER_MONITOR_STATUS.CONFIG_ERROR:
                     Utility.MessageBoxShow(Properties.Resources.CONFIGURATION_ERROR_MESSAGE, UserMessageBox.MessageKind.ERROR);
                     // A configuration error still counts as connected, but the user is sent to the
                     // settings page with its other buttons disabled. Any status not handled by the

@@ -1,6 +1,6 @@
 using System;
 using System.Runtime.Serialization;
-using NORDERIX.MILCOSComm.LightingControl;
+using static NORDERIX.MILCOSComm.LightingControl;
 
 namespace EvbeVik
 {
@@ -290,7 +290,22 @@ namespace EvbeVik
         public byte IniIllumiCorrectionDimmingRateHalf
         {
             get { return _byIniIllumiCorrectionDimmingRateHalf; }
-            set { SetProperty(ref _byIniIllumiCorrectionDimmingRateHalf, value, PData.IniIllumiCorrectionDimmingRateHalf); }
+            set
+            {
+                if (SetProperty(ref _byIniIllumiCorrectionDimmingRateHalf, value, PData.IniIllumiCorrectionDimmingRateHalf))
+                {
+                    RaisePropertyChanged(PData.IniIllumiCorrectionDimmingRate);
+                }
+            }
+        }
+
+        /// <summary>
+        /// 初期照度補正調光率(%): IniIllumiCorrectionDimmingRateHalf in whole percent
+        /// </summary>
+        public byte IniIllumiCorrectionDimmingRate
+        {
+            get { return (byte)(IniIllumiCorrectionDimmingRateHalf / 2); }
+            set { IniIllumiCorrectionDimmingRateHalf = (byte)(value * 2); }
         }
 
         /// <summary>
@@ -300,7 +315,22 @@ namespace EvbeVik
         public ushort IniIllumiCorrectionPeriodDeca
         {
             get { return _usIniIllumiCorrectionPeriodDeca; }
-            set { SetProperty(ref _usIniIllumiCorrectionPeriodDeca, value, PData.IniIllumiCorrectionPeriodDeca); }
+            set
+            {
+                if (SetProperty(ref _usIniIllumiCorrectionPeriodDeca, value, PData.IniIllumiCorrectionPeriodDeca))
+                {
+                    RaisePropertyChanged(PData.IniIllumiCorrectionPeriod);
+                }
+            }
+        }
+
+        /// <summary>
+        /// 初期照度補正時間(s): IniIllumiCorrectionPeriodDeca in seconds
+        /// </summary>
+        public uint IniIllumiCorrectionPeriod
+        {
+            get { return (uint)(IniIllumiCorrectionPeriodDeca * 10); }
+            set { IniIllumiCorrectionPeriodDeca = (ushort)(value / 10); }
         }
 
         /// <summary>
@@ -312,7 +342,22 @@ namespace EvbeVik
             // serializer does not run constructors, so after deserialization this reads as zero
             // until something sets it. The same holds for ElapsedOperatingTime2Deca.
             get { return _usElapsedOperatingTime1Deca; }
-            set { SetProperty(ref _usElapsedOperatingTime1Deca, value, PData.ElapsedOperatingTime1Deca); }
+            set
+            {
+                if (SetProperty(ref _usElapsedOperatingTime1Deca, value, PData.ElapsedOperatingTime1Deca))
+                {
+                    RaisePropertyChanged(PData.ElapsedOperatingTime1);
+                }
+            }
+        }
+
+        /// <summary>
+        /// 経過動作時間1(h): ElapsedOperatingTime1Deca in hours
+        /// </summary>
+        public uint ElapsedOperatingTime1
+        {
+            get { return (uint)(ElapsedOperatingTime1Deca * 10); }
+            set { ElapsedOperatingTime1Deca = (ushort)(value / 10); }
         }
 
         /// <summary>
@@ -321,7 +366,22 @@ namespace EvbeVik
         public ushort ElapsedOperatingTime2Deca
         {
             get { return _usElapsedOperatingTime2Deca; }
-            set { SetProperty(ref _usElapsedOperatingTime2Deca, value, PData.ElapsedOperatingTime2Deca); }
+            set
+            {
+                if (SetProperty(ref _usElapsedOperatingTime2Deca, value, PData.ElapsedOperatingTime2Deca))
+                {
+                    RaisePropertyChanged(PData.ElapsedOperatingTime2);
+                }
+            }
+        }
+
+        /// <summary>
+        /// 経過動作時間2(h): ElapsedOperatingTime2Deca in hours
+        /// </summary>
+        public uint ElapsedOperatingTime2
+        {
+            get { return (uint)(ElapsedOperatingTime2Deca * 10); }
+            set { ElapsedOperatingTime2Deca = (ushort)(value / 10); }
         }
 
         /// <summary>
@@ -381,7 +441,22 @@ namespace EvbeVik
         public byte IllumiVariation1Deca
         {
             get { return _byIllumiVariation1Deca; }
-            set { SetProperty(ref _byIllumiVariation1Deca, value, PData.IllumiVariation1Deca); }
+            set
+            {
+                if (SetProperty(ref _byIllumiVariation1Deca, value, PData.IllumiVariation1Deca))
+                {
+                    RaisePropertyChanged(PData.IllumiVariation1);
+                }
+            }
+        }
+
+        /// <summary>
+        /// 光束変動率1: IllumiVariation1Deca in the unit the page shows (ten times the raw value)
+        /// </summary>
+        public ushort IllumiVariation1
+        {
+            get { return (ushort)(IllumiVariation1Deca * 10); }
+            set { IllumiVariation1Deca = (byte)(value / 10); }
         }
 
         /// <summary>
@@ -391,7 +466,22 @@ namespace EvbeVik
         public byte IllumiVariation2Deca
         {
             get { return _byIllumiVariation2Deca; }
-            set { SetProperty(ref _byIllumiVariation2Deca, value, PData.IllumiVariation2Deca); }
+            set
+            {
+                if (SetProperty(ref _byIllumiVariation2Deca, value, PData.IllumiVariation2Deca))
+                {
+                    RaisePropertyChanged(PData.IllumiVariation2);
+                }
+            }
+        }
+
+        /// <summary>
+        /// 光束変動率2: IllumiVariation2Deca in the unit the page shows (ten times the raw value)
+        /// </summary>
+        public ushort IllumiVariation2
+        {
+            get { return (ushort)(IllumiVariation2Deca * 10); }
+            set { IllumiVariation2Deca = (byte)(value / 10); }
         }
 
         /// <summary>
@@ -462,7 +552,22 @@ namespace EvbeVik
         public byte HumanSensorCondPulseWidthDeca
         {
             get { return _byHumanSensoCondPulseWidthDeca; }
-            set { SetProperty(ref _byHumanSensoCondPulseWidthDeca, value, PData.HumanSensorCondPulseWidthDeca); }
+            set
+            {
+                if (SetProperty(ref _byHumanSensoCondPulseWidthDeca, value, PData.HumanSensorCondPulseWidthDeca))
+                {
+                    RaisePropertyChanged(PData.HumanSensorCondPulseWidth);
+                }
+            }
+        }
+
+        /// <summary>
+        /// 人感センサ条件値  パルス幅(ms): HumanSensorCondPulseWidthDeca in milliseconds
+        /// </summary>
+        public ushort HumanSensorCondPulseWidth
+        {
+            get { return (ushort)(HumanSensorCondPulseWidthDeca * 10); }
+            set { HumanSensorCondPulseWidthDeca = (byte)(value / 10); }
         }
 
         /// <summary>
@@ -523,7 +628,22 @@ namespace EvbeVik
         public byte VentilatorDelayTime1Deca
         {
             get { return _byVentilatorDelayTime1Deca; }
-            set { SetProperty(ref _byVentilatorDelayTime1Deca, value, PData.VentilatorDelayTime1Deca); }
+            set
+            {
+                if (SetProperty(ref _byVentilatorDelayTime1Deca, value, PData.VentilatorDelayTime1Deca))
+                {
+                    RaisePropertyChanged(PData.VentilatorDelayTime1);
+                }
+            }
+        }
+
+        /// <summary>
+        /// 換気扇遅延ON/OFF時間1(s): VentilatorDelayTime1Deca in seconds
+        /// </summary>
+        public ushort VentilatorDelayTime1
+        {
+            get { return (ushort)(VentilatorDelayTime1Deca * 10); }
+            set { VentilatorDelayTime1Deca = (byte)(value / 10); }
         }
 
         /// <summary>
@@ -554,7 +674,22 @@ namespace EvbeVik
         public byte VentilatorDelayTime2Deca
         {
             get { return _byVentilatorDelayTime2Deca; }
-            set { SetProperty(ref _byVentilatorDelayTime2Deca, value, PData.VentilatorDelayTime2Deca); }
+            set
+            {
+                if (SetProperty(ref _byVentilatorDelayTime2Deca, value, PData.VentilatorDelayTime2Deca))
+                {
+                    RaisePropertyChanged(PData.VentilatorDelayTime2);
+                }
+            }
+        }
+
+        /// <summary>
+        /// 換気扇遅延ON/OFF時間2(s): VentilatorDelayTime2Deca in seconds
+        /// </summary>
+        public ushort VentilatorDelayTime2
+        {
+            get { return (ushort)(VentilatorDelayTime2Deca * 10); }
+            set { VentilatorDelayTime2Deca = (byte)(value / 10); }
         }
 
         /// <summary>
@@ -564,7 +699,24 @@ namespace EvbeVik
         public CONTACT_MODE ContactModeCombi
         {
             get { return _contactModeCombi; }
-            set { SetProperty(ref _contactModeCombi, value, PData.ContactModeCombi); }
+            set
+            {
+                if (SetProperty(ref _contactModeCombi, value, PData.ContactModeCombi))
+                {
+                    RaisePropertyChanged(PData.IsContactModeInputOutput);
+                }
+            }
+        }
+
+        /// <summary>
+        /// 密接点モード(組合せ用): 出力(true)、入力(false)
+        /// </summary>
+        public bool IsContactModeInputOutput
+        {
+            // The page's input/output toggle. Output is OR_DIMM_0_LINE_OFF_1, the mode the
+            // contact truth table treats as output; input is IN_SCENE.
+            get { return ContactModeCombi == CONTACT_MODE.OR_DIMM_0_LINE_OFF_1; }
+            set { ContactModeCombi = value ? CONTACT_MODE.OR_DIMM_0_LINE_OFF_1 : CONTACT_MODE.IN_SCENE; }
         }
 
         /// <summary>
@@ -625,7 +777,22 @@ namespace EvbeVik
         public byte DimmSignalDutyHalf
         {
             get { return _byDimmSignalDutyHalf; }
-            set { SetProperty(ref _byDimmSignalDutyHalf, value, PData.DimmSignalDutyHalf); }
+            set
+            {
+                if (SetProperty(ref _byDimmSignalDutyHalf, value, PData.DimmSignalDutyHalf))
+                {
+                    RaisePropertyChanged(PData.DimmSignalDuty);
+                }
+            }
+        }
+
+        /// <summary>
+        /// 調光信号DUTY比率(%): DimmSignalDutyHalf in percent, in steps of 0.5
+        /// </summary>
+        public double DimmSignalDuty
+        {
+            get { return DimmSignalDutyHalf / 2.0; }
+            set { DimmSignalDutyHalf = (byte)(value * 2); }
         }
 
         /// <summary>
@@ -779,7 +946,7 @@ namespace EvbeVik
             try
             {
                 // 【点灯制御】2.基本設定
-                DimmingOutputMode = DIMMER_OUTPUT_MODE.FORWARD_EXPANSION;//調光出力モード
+                DimmingOutputMode = DIMMER_OUTPUT_MODE.UNKNOWN;//調光出力モード
 
                 // 【点灯制御】3.詳細設定:初期照度補正
                 IsInitialIllumiCorrectionOn1 = false;//初期照度補正 仮設定中フラグ1
@@ -810,18 +977,18 @@ namespace EvbeVik
 
                 // 【点灯制御】3.詳細設定:密接点記憶設定
                 IsContactCombination = false;//密接点組合せ設定: 組合せあり
-                // The two single contacts and the combined contact all start as OUTPUT with
-                // non-inverted logic and no ventilator delay, whatever IsContactCombination is
-                // later set to.
-                ContactMode1 = CONTACT_MODE.OUTPUT; //密接点モード
+                // The two single contacts and the combined contact all start as OR_DIMM_0_LINE_OFF_1
+                // (output) with non-inverted logic and no ventilator delay, whatever
+                // IsContactCombination is later set to.
+                ContactMode1 = CONTACT_MODE.OR_DIMM_0_LINE_OFF_1; //密接点モード
                 IsLogicNegative1 = false;//接点1のオープン、ショートフラグ true: オープン、false: ショート
                 VentilatorDelayTime1Deca = 0;//換気扇遅延ON/OFF時間1:10s
 
-                ContactMode2 = CONTACT_MODE.OUTPUT; //密接点モード
+                ContactMode2 = CONTACT_MODE.OR_DIMM_0_LINE_OFF_1; //密接点モード
                 IsLogicNegative2 = false;//接点2のオープン、ショートフラグ true: オープン、false: ショート
                 VentilatorDelayTime2Deca = 0;//換気扇遅延ON/OFF時間2:10s
 
-                ContactModeCombi = CONTACT_MODE.OUTPUT; //密接点モード
+                ContactModeCombi = CONTACT_MODE.OR_DIMM_0_LINE_OFF_1; //密接点モード
                 IsLogicNegativeCombi = false;//接点(組み合わせ用)のオープン、ショートフラグ true: オープン、false: ショート
 
                 // 【点灯制御】3.詳細設定:各種設定
@@ -856,7 +1023,7 @@ namespace EvbeVik
                 // A fresh array is created on every initialization, so a reset never writes into
                 // an array that a clone or another caller may still hold.
                 ControllerVersion = CreateDefaultControllerVersion();
-                HumanSensorStatus = HUMAN_SENSOR_STATUS.NO_ERROR;
+                HumanSensorStatus = HUMAN_SENSOR_STATUS.UNKNOWN;
             }
             catch (Exception exception)
             {

@@ -9,6 +9,7 @@ using System.Windows.Navigation;
 using NORDERIX.MILCOSComm;
 using NORDERIX.MILCOSUserControlLibrary;
 using Properties = EvbeVik.Properties;
+using MP = EvbeVik.MainWindow;
 
 namespace EvbeVik
 {
@@ -574,16 +575,17 @@ namespace EvbeVik
             this.lblSend.Content = Properties.Resources.SEND_TEXT;
 
             // リレー1セット
-            this.utbLogic1.UncheckedStr = Properties.Resources.NEGATIVE_TEXT;
-            this.utbLogic1.CheckedStr = Properties.Resources.POSITIVE_TEXT;
-            this.utbLogic2.UncheckedStr = Properties.Resources.NEGATIVE_TEXT;
-            this.utbLogic2.CheckedStr = Properties.Resources.POSITIVE_TEXT;
+            // The logic toggles are bound to IsLogicNegative1/2/Combi, so checked means negative.
+            this.utbLogic1.UncheckedStr = Properties.Resources.POSITIVE_TEXT;
+            this.utbLogic1.CheckedStr = Properties.Resources.NEGATIVE_TEXT;
+            this.utbLogic2.UncheckedStr = Properties.Resources.POSITIVE_TEXT;
+            this.utbLogic2.CheckedStr = Properties.Resources.NEGATIVE_TEXT;
 
             // リレー合成
             this.utbContactModeCombi.UncheckedStr = Properties.Resources.INPUT_TEXT;
             this.utbContactModeCombi.CheckedStr = Properties.Resources.OUTPUT_TEXT;
-            this.utbLogicCombi.UncheckedStr = Properties.Resources.NEGATIVE_TEXT;
-            this.utbLogicCombi.CheckedStr = Properties.Resources.POSITIVE_TEXT;
+            this.utbLogicCombi.UncheckedStr = Properties.Resources.POSITIVE_TEXT;
+            this.utbLogicCombi.CheckedStr = Properties.Resources.NEGATIVE_TEXT;
 
             // 換気扇動作遅れ時間
             this.labelVentilatorDelay1.Content = Properties.Resources.SECOND_TEXT;
@@ -595,7 +597,7 @@ namespace EvbeVik
 
             // PWM調光信号周波数
             this.utbPWMFreq.UncheckedStr = "1kHz";
-            // IsPWMFreqLow is bound to this toggle, so checked means the 100Hz setting.
+            // IsPWMFreq100Hz is bound to this toggle, so checked means the 100Hz setting.
             this.utbPWMFreq.CheckedStr = "100Hz";
 
             // ポプコーンパルス
@@ -961,7 +963,7 @@ namespace EvbeVik
             this.gridDayLight.Visibility = Visibility.Collapsed;
             switch (OperationSettingPage.operationInfo.DimmingOutputMode)
             {
-                case LightingControl.DIMMER_OUTPUT_MODE.WHITE_INCAN:
+                case LightingControl.DIMMER_OUTPUT_MODE.INDIVIDUAL:
                     this.gridIndividual.Visibility = Visibility.Visible;
                     break;
 
@@ -998,7 +1000,7 @@ namespace EvbeVik
             string strOutputModeContent = "";
             switch (OperationSettingPage.operationInfo.DimmingOutputMode)
             {
-                case LightingControl.DIMMER_OUTPUT_MODE.WHITE_INCAN:
+                case LightingControl.DIMMER_OUTPUT_MODE.INDIVIDUAL:
                     strOutputModeContent = Properties.Resources.TOOLTIP_DIMMER_OUTPUT_MODE_TEXT_A;
                     break;
 
@@ -1110,7 +1112,7 @@ namespace EvbeVik
             {
                 switch (OperationSettingPage.operationInfo.ContactMode1)
                 {
-                    case LightingControl.CONTACT_MODE.OR_DIMM_1_LINE_OFF_1:
+                    case LightingControl.CONTACT_MODE.IN_SCENE:
                         strModeContent = Properties.Resources.TOOLTIP_CONTACT_MODE1_TEXT_A;
                         break;
 
@@ -1155,7 +1157,7 @@ namespace EvbeVik
             {
                 switch (OperationSettingPage.operationInfo.ContactMode2)
                 {
-                    case LightingControl.CONTACT_MODE.OR_DIMM_1_LINE_OFF_1:
+                    case LightingControl.CONTACT_MODE.IN_SCENE:
                         strModeContent = Properties.Resources.TOOLTIP_CONTACT_MODE2_TEXT_A;
                         break;
 
@@ -1457,19 +1459,19 @@ namespace EvbeVik
         #region private void utpTime_ComboHourSelectionChanged(object sender, RoutedEventArgs e)
         private void utpTime_ComboHourSelectionChanged(object sender, RoutedEventArgs e)
         {
-            utpTime_ComboSelectionChangedCore(sender, UserTimePicker.ComboTimeKind.ONLY_HOUR);
+            utpTime_ComboSelectionChangedCore(sender, UserTimePicker.ComboTimeKind.HOUR);
         }
         #endregion
         #region private void utpTime_ComboMinuteSelectionChanged(object sender, RoutedEventArgs e)
         private void utpTime_ComboMinuteSelectionChanged(object sender, RoutedEventArgs e)
         {
-            utpTime_ComboSelectionChangedCore(sender, UserTimePicker.ComboTimeKind.ONLY_MINITE);
+            utpTime_ComboSelectionChangedCore(sender, UserTimePicker.ComboTimeKind.MINUTE);
         }
         #endregion
         #region private void utpTime_ComboHourMinuteSelectionChanged(object sender, RoutedEventArgs e)
         private void utpTime_ComboHourMinuteSelectionChanged(object sender, RoutedEventArgs e)
         {
-            utpTime_ComboSelectionChangedCore(sender, UserTimePicker.ComboTimeKind.HOUR_AND_MINUTE);
+            utpTime_ComboSelectionChangedCore(sender, UserTimePicker.ComboTimeKind.HOUR_MINUTE);
         }
         #endregion
         #region private void utpTime_ComboSelectionChangedCore(object sender, UserTimePicker.ComboTimeKind comboTimeKind)
@@ -1481,17 +1483,17 @@ namespace EvbeVik
 
             switch (comboTimeKind)
             {
-                case UserTimePicker.ComboTimeKind.ONLY_HOUR:
+                case UserTimePicker.ComboTimeKind.HOUR:
                     // Ignores an event whose changed part has no selection (index -1), so a
                     // cleared combo never changes the stored time.
                     if (utp.HourSelectedIndex < 0) return;
                     break;
 
-                case UserTimePicker.ComboTimeKind.ONLY_MINITE:
+                case UserTimePicker.ComboTimeKind.MINUTE:
                     if (utp.MinuteSelectedIndex < 0) return;
                     break;
 
-                case UserTimePicker.ComboTimeKind.HOUR_AND_MINUTE:
+                case UserTimePicker.ComboTimeKind.HOUR_MINUTE:
                     if (utp.HourMinuteSelectedIndex < 0) return;
                     break;
             }
@@ -1501,18 +1503,18 @@ namespace EvbeVik
             switch (comboTimeKind)
             {
                 // どちらか片方だけ指定された場合，もう一方が-1ならば0にする.
-                case UserTimePicker.ComboTimeKind.ONLY_HOUR:
+                case UserTimePicker.ComboTimeKind.HOUR:
                     // If only the hour is chosen, the unset minute (-1) becomes 0. For example,
                     // hour 14 with no minute gives 14:00.
                     if (minute < 0) minute = 0;
                     break;
 
-                case UserTimePicker.ComboTimeKind.ONLY_MINITE:
+                case UserTimePicker.ComboTimeKind.MINUTE:
                     if (hour < 0) hour = 0;
                     break;
 
                 // 両方とも変わる場合，-1ならば0にする.
-                case UserTimePicker.ComboTimeKind.HOUR_AND_MINUTE:
+                case UserTimePicker.ComboTimeKind.HOUR_MINUTE:
                     if (minute < 0) minute = 0;
                     if (hour < 0) hour = 0;
                     break;
@@ -2458,11 +2460,11 @@ namespace EvbeVik
 
             switch (OperationSettingPage.operationInfo.HumanSensorStatus)
             {
-                case LightingControl.HUMAN_SENSOR_STATUS.NONE:
+                case LightingControl.HUMAN_SENSOR_STATUS.ABSENCE:
                     labelHumanSensorStatus.Content = Properties.Resources.ABSENCE_TEXT;
                     break;
 
-                case LightingControl.HUMAN_SENSOR_STATUS.EXIST:
+                case LightingControl.HUMAN_SENSOR_STATUS.PRESENCE:
                     labelHumanSensorStatus.Content = Properties.Resources.PRESENCE_TEXT;
                     break;
 

@@ -2,6 +2,7 @@ using EvbeVik.Properties;
 using System;
 using System.Windows;
 using System.Windows.Controls;
+using MP = EvbeVik.MainWindow;
 
 namespace EvbeVik
 {
@@ -25,7 +26,7 @@ namespace EvbeVik
 
         protected override void SetText()
         {
-            this.miPrint.Header = Resources.PRINT_TEXT;
+            this.miPrint.Header = Properties.Resources.PRINT_TEXT;
         }
 
         /// <summary>
@@ -82,7 +83,7 @@ namespace EvbeVik
 
             // ハッシュ化された設定パスワードと同じになる場合は、次の画面に遷移
             if (String.Compare(Utility.GetEPW(), checkPw) != 0 &&
-                String.Compare(Settings.Default.MagicEPW, checkPw) != 0)
+                String.Compare(Properties.Settings.Default.MagicEPW, checkPw) != 0)
             {
                 // Reached only when the hash matches neither the hash from GetEPW nor MagicEPW
                 // from settings; matching either one opens the next page.

@@ -2,6 +2,7 @@ using Microsoft.Win32;
 using System;
 using System.Windows;
 using System.Windows.Controls;
+using MP = EvbeVik.MainWindow;
 
 
 namespace EvbeVik
@@ -40,6 +41,7 @@ namespace EvbeVik
         protected override void SetText()
         {
             miPrint.Header = EvbeVik.Properties.Resources.PRINT_TEXT;
+            btnSet.Content = EvbeVik.Properties.Resources.SETTING_TEXT;
         }
 
         protected override void Page_Initialized(object sender, EventArgs e)

@@ -5,6 +5,7 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using NORDERIX.MILCOSUserControlLibrary;
 using System.Windows.Threading;
+using MP = EvbeVik.MainWindow;
 
 namespace EvbeVik
 {

@@ -8,6 +8,7 @@ using System.Windows.Data;
 using System.Windows.Input;
 using NORDERIX.MILCOSComm;
 using NORDERIX.MILCOSUserControlLibrary;
+using MP = EvbeVik.MainWindow;
 
 namespace EvbeVik
 {
@@ -708,8 +709,8 @@ namespace EvbeVik
                     gridIllumi.Visibility = Visibility.Visible;
                     gridDimmer1.Visibility = Visibility.Collapsed;
                     // The second dimmer target is editable with an illuminance target only for a
-                    // single controller whose output mode is INDIVIDUAL or NA.
-                    if (!isGroup && ((dimmerOutputMode == LightingControl.DIMMER_OUTPUT_MODE.INDIVIDUAL) || (dimmerOutputMode == LightingControl.DIMMER_OUTPUT_MODE.NA)))
+                    // single controller whose output mode is INDIVIDUAL or UNKNOWN.
+                    if (!isGroup && ((dimmerOutputMode == LightingControl.DIMMER_OUTPUT_MODE.INDIVIDUAL) || (dimmerOutputMode == LightingControl.DIMMER_OUTPUT_MODE.UNKNOWN)))
                     {
                         Utility.ChangeEnableDisable(gridDimmer2, true);
                     }
@@ -991,11 +992,11 @@ namespace EvbeVik
             {
                 case ControllerInfo.CNTL_TYPE.ILLUMI_SENSOR:
                     // A controller with only an illuminance sensor cannot use occupancy control.
-                    // Every scene in the current list is reset to NONE, which changes the data as
+                    // Every scene in the current list is reset to OFF, which changes the data as
                     // well as the view.
                     foreach (SceneInfo sceneInfo in sceneInfos)
                     {
-                        sceneInfo.HumanSensorMode = LightingControl.HUMAN_SENSOR_MODE.NONE;
+                        sceneInfo.HumanSensorMode = LightingControl.HUMAN_SENSOR_MODE.OFF;
                     }
                     spIllumiSensor.Visibility = Visibility.Visible;
                     spHumanSensor.Visibility = Visibility.Collapsed;
@@ -1014,7 +1015,7 @@ namespace EvbeVik
                     foreach (SceneInfo sceneInfo in sceneInfos)
                     {
                         sceneInfo.IsIllumiSensorOn = false; // LightingControl
-                        sceneInfo.HumanSensorMode = LightingControl.HUMAN_SENSOR_MODE.NONE;
+                        sceneInfo.HumanSensorMode = LightingControl.HUMAN_SENSOR_MODE.OFF;
                     }
 
                     // DisplaySceneInfo casts DataContext without a check, so it must not run
@@ -1101,9 +1102,9 @@ namespace EvbeVik
 
             ChangeHumanSensorModeVisivility(sceneInfo.HumanSensorMode);
 
-            LightingControl.DIMMER_OUTPUT_MODE dimmerOutputMode = LightingControl.DIMMER_OUTPUT_MODE.NA;
-            // A group has no single output mode, so NA is used. NA enables the colour temperature
-            // row and the second dimmer row.
+            LightingControl.DIMMER_OUTPUT_MODE dimmerOutputMode = LightingControl.DIMMER_OUTPUT_MODE.UNKNOWN;
+            // A group has no single output mode, so UNKNOWN is used. UNKNOWN enables the colour
+            // temperature row and the second dimmer row.
             if (!isGroup)
             {
                 dimmerOutputMode = CGI.GetControllerInfo().OperationInfo.DimmingOutputMode;
@@ -1123,16 +1124,16 @@ namespace EvbeVik
 
             switch (humanSensorMode)
             {
-                case LightingControl.HUMAN_SENSOR_MODE.NONE:
+                case LightingControl.HUMAN_SENSOR_MODE.OFF:
                     str = Properties.Resources.TOOLTIP_HUMAN_SENSOR_MODE_TEXT_A;
                     break;
-                case LightingControl.HUMAN_SENSOR_MODE.CORRIDOR:
+                case LightingControl.HUMAN_SENSOR_MODE.NORMAL:
                     str = Properties.Resources.TOOLTIP_HUMAN_SENSOR_MODE_TEXT_B;
                     break;
-                case LightingControl.HUMAN_SENSOR_MODE.EXPOSED:
+                case LightingControl.HUMAN_SENSOR_MODE.ENERGY_SAVE:
                     str = Properties.Resources.TOOLTIP_HUMAN_SENSOR_MODE_TEXT_C;
                     break;
-                case LightingControl.HUMAN_SENSOR_MODE.NATURAL:
+                case LightingControl.HUMAN_SENSOR_MODE.LEFT_BEHIND:
                     str = Properties.Resources.TOOLTIP_HUMAN_SENSOR_MODE_TEXT_D;
                     break;
             }
@@ -1144,19 +1145,19 @@ namespace EvbeVik
             switch (humanSensorMode)
             {
                 // With no occupancy mode, every occupancy timing and level row is disabled.
-                case LightingControl.HUMAN_SENSOR_MODE.NONE:
+                case LightingControl.HUMAN_SENSOR_MODE.OFF:
                     Utility.ChangeEnableDisable(gridDimmerNone, false);
                     Utility.ChangeEnableDisable(gridHumanSensorHoldingTime, false);
                     Utility.ChangeEnableDisable(gridNoneFadeTime, false);
                     Utility.ChangeEnableDisable(gridOffDelay, false);
                     break;
-                case LightingControl.HUMAN_SENSOR_MODE.EXPOSED:
+                case LightingControl.HUMAN_SENSOR_MODE.ENERGY_SAVE:
                     Utility.ChangeEnableDisable(gridDimmerNone, true);
                     Utility.ChangeEnableDisable(gridHumanSensorHoldingTime, true);
                     Utility.ChangeEnableDisable(gridNoneFadeTime, true);
                     Utility.ChangeEnableDisable(gridOffDelay, true);
                     break;
-                // CORRIDOR and NATURAL use every occupancy row except off delay. Only EXPOSED
+                // NORMAL and LEFT_BEHIND use every occupancy row except off delay. Only ENERGY_SAVE
                 // enables off delay as well.
                 default:
                     Utility.ChangeEnableDisable(gridDimmerNone, true);
@@ -1171,20 +1172,20 @@ namespace EvbeVik
         {
             switch (dimmerOutputMode)
             {
-                case LightingControl.DIMMER_OUTPUT_MODE.INTEGRATED_AVERAGE:
+                case LightingControl.DIMMER_OUTPUT_MODE.BALANCE:
                     tooltipIllumiSensor.Content = Properties.Resources.TOOLTIP_ILLUMI_SENSOR_BASE_TEXT + Environment.NewLine + Environment.NewLine + Properties.Resources.TOOLTIP_ILLUMI_SENSOR_TEXT_BALANCE;
                     break;
-                case LightingControl.DIMMER_OUTPUT_MODE.INTEGRATED_ASYMMETRIC:
+                case LightingControl.DIMMER_OUTPUT_MODE.COLOR_TEMP:
                     tooltipIllumiSensor.Content = Properties.Resources.TOOLTIP_ILLUMI_SENSOR_BASE_TEXT + Environment.NewLine + Environment.NewLine + Properties.Resources.TOOLTIP_ILLUMI_SENSOR_TEXT_COLOR_TEMP;
                     break;
-                case LightingControl.DIMMER_OUTPUT_MODE.INTEGRATED_BALANCED:
+                case LightingControl.DIMMER_OUTPUT_MODE.DAYLIGHT:
                     tooltipIllumiSensor.Content = Properties.Resources.TOOLTIP_ILLUMI_SENSOR_BASE_TEXT + Environment.NewLine + Environment.NewLine + Properties.Resources.TOOLTIP_ILLUMI_SENSOR_TEXT_DAY_LIGHT;
                     break;
                 case LightingControl.DIMMER_OUTPUT_MODE.INDIVIDUAL:
                     tooltipIllumiSensor.Content = Properties.Resources.TOOLTIP_ILLUMI_SENSOR_BASE_TEXT + Environment.NewLine + Environment.NewLine + Properties.Resources.TOOLTIP_ILLUMI_SENSOR_TEXT_INDIVIDUAL;
 
                     break;
-                // NA and any other mode restore the base text saved in SetText. This removes a
+                // UNKNOWN and any other mode restore the base text saved in SetText. This removes a
                 // suffix left by an earlier mode.
                 default:
                     tooltipIllumiSensor.Content = tooltipIllumiSensorDefaultContent;
@@ -1194,9 +1195,9 @@ namespace EvbeVik
 
         private void ChangeDimmerOutputModeVisivility(LightingControl.DIMMER_OUTPUT_MODE dimmerOutputMode)
         {
-            // Colour temperature is editable only in INTEGRATED_ASYMMETRIC mode, or for a group,
-            // where the mode is NA.
-            if ((dimmerOutputMode == LightingControl.DIMMER_OUTPUT_MODE.INTEGRATED_ASYMMETRIC) || (dimmerOutputMode == LightingControl.DIMMER_OUTPUT_MODE.NA))
+            // Colour temperature is editable only in COLOR_TEMP mode, or for a group,
+            // where the mode is UNKNOWN.
+            if ((dimmerOutputMode == LightingControl.DIMMER_OUTPUT_MODE.COLOR_TEMP) || (dimmerOutputMode == LightingControl.DIMMER_OUTPUT_MODE.UNKNOWN))
             {
                 Utility.ChangeEnableDisable(gridColorTemp, true);
             }

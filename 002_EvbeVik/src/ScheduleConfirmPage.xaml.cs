@@ -2,7 +2,8 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 
-using NORDERIX.MILCOSComm.LightingControl;
+using static NORDERIX.MILCOSComm.LightingControl;
+using MP = EvbeVik.MainWindow;
 
 
 namespace EvbeVik
@@ -148,7 +149,7 @@ namespace EvbeVik
                 #region IR関係
                 // The IR path needs no persistent connection. isDemoMode is passed as false
                 // because demo mode has already returned above.
-                if (MainWindow.IsIRMode) { MainWindow.lcirObj.ExecConfirmScheduleStep(CGI.SelectedControllerNo, isDemoMode: false); }
+                if (MainWindow.IsIRMode) { MainWindow.lcirObj.ExecConfirmScheduleStep(CGI.SelectedControllerNo, isBeepOff: false); }
                 else
                 {
                     // The connection is reopened before every command so that a closed connection
@@ -174,7 +175,7 @@ namespace EvbeVik
             try
             {
                 #region IR関係
-                if (MainWindow.IsIRMode) { MainWindow.lcirObj.ExecConfirmScheduleForward(CGI.SelectedControllerNo, isDemoMode: false); }
+                if (MainWindow.IsIRMode) { MainWindow.lcirObj.ExecConfirmScheduleForward(CGI.SelectedControllerNo, isBeepOff: false); }
                 else
                 {
                     Utility.IfPersistentConnectionIsClosedThenOpen();
@@ -197,7 +198,7 @@ namespace EvbeVik
             try
             {
                 #region IR関係
-                if (MainWindow.IsIRMode) { MainWindow.lcirObj.ConfirmScheduleStop(CGI.SelectedControllerNo, isDemoMode: false); }
+                if (MainWindow.IsIRMode) { MainWindow.lcirObj.ConfirmScheduleStop(CGI.SelectedControllerNo, isBeepOff: false); }
                 else
                 {
                     Utility.IfPersistentConnectionIsClosedThenOpen();

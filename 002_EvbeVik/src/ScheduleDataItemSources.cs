@@ -2,7 +2,6 @@ using System;
 using System.Collections.ObjectModel;
 using System.Windows;
 
-using MILCOSComm;
 using NORDERIX.MILCOSUserControlLibrary;
 
 

@@ -2,7 +2,8 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 
-using NORDERIX.MILCOSComm.LightingControl;
+using static NORDERIX.MILCOSComm.LightingControl;
+using MP = EvbeVik.MainWindow;
 
 namespace EvbeVik
 {
@@ -88,7 +89,7 @@ namespace EvbeVik
             try
             {
                 #region IR関係
-                if (MainWindow.IsIRMode) { MainWindow.lcirObj.ExecSchedule(CGI.SelectedControllerNo, isDemoMode: false); }
+                if (MainWindow.IsIRMode) { MainWindow.lcirObj.ExecSchedule(CGI.SelectedControllerNo, isBeepOff: false); }
                 else
                 {
                     // The persistent connection is reopened if it is closed before each command is
@@ -118,7 +119,7 @@ namespace EvbeVik
             try
             {
                 #region IR関係
-                if (MainWindow.IsIRMode) { MainWindow.lcirObj.ExecSpecificDaySchedule(CGI.SelectedControllerNo, isDemoMode: false); }
+                if (MainWindow.IsIRMode) { MainWindow.lcirObj.ExecSpecificDaySchedule(CGI.SelectedControllerNo, isBeepOff: false); }
                 else
                 {
                     Utility.IfPersistentConnectionIsClosedThenOpen();
@@ -146,7 +147,7 @@ namespace EvbeVik
             try
             {
                 #region IR関係
-                if (MainWindow.IsIRMode) { MainWindow.lcirObj.ExecLinkedWithHumanSensor(CGI.SelectedControllerNo, isDemoMode: false); }
+                if (MainWindow.IsIRMode) { MainWindow.lcirObj.ExecLinkedWithHumanSensor(CGI.SelectedControllerNo, isBeepOff: false); }
                 else
                 {
                     Utility.IfPersistentConnectionIsClosedThenOpen();
@@ -174,7 +175,7 @@ namespace EvbeVik
             try
             {
                 #region IR関係
-                if (MainWindow.IsIRMode) { MainWindow.lcirObj.StopSchedule(CGI.SelectedControllerNo, isDemoMode: false); }
+                if (MainWindow.IsIRMode) { MainWindow.lcirObj.StopSchedule(CGI.SelectedControllerNo, isBeepOff: false); }
                 else
                 {
                     Utility.IfPersistentConnectionIsClosedThenOpen();

@@ -1,5 +1,5 @@
 using NORDERIX.MILCOSComm;
-using NORDERIX.MILCOSComm.LightingControl;
+using static NORDERIX.MILCOSComm.LightingControl;
 using NORDERIX.MILCOSUserControlLibrary;
 using EvbeVik.Properties;
 using System;
@@ -10,6 +10,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using Colors = System.Windows.Media.Colors;
+using MP = EvbeVik.MainWindow;
 
 namespace EvbeVik
 {
@@ -413,7 +414,7 @@ namespace EvbeVik
 
         private void utpTime_ComboHourMinuteSelectionChanged(object sender, RoutedEventArgs e)
         {
-            utpTime_ComboSelectionChangedCore(sender, UserTimePicker.ComboTimeKind.HOURMINUTE);
+            utpTime_ComboSelectionChangedCore(sender, UserTimePicker.ComboTimeKind.HOUR_MINUTE);
             DisplayScheduleInfo();
         }
 
@@ -434,7 +435,7 @@ namespace EvbeVik
                 // unchanged.
                 case UserTimePicker.ComboTimeKind.HOUR: if (utp.HourSelectedIndex < 0) { return; } break;
                 case UserTimePicker.ComboTimeKind.MINUTE: if (utp.MinuteSelectedIndex < 0) { return; } break;
-                case UserTimePicker.ComboTimeKind.HOURMINUTE: if (utp.HourMinuteSelectedIndex < 0) { return; } break;
+                case UserTimePicker.ComboTimeKind.HOUR_MINUTE: if (utp.HourMinuteSelectedIndex < 0) { return; } break;
             }
 
             int hour = utp.HourSelectedIndex;
@@ -445,7 +446,7 @@ namespace EvbeVik
                 // hour 7 alone stores 07:00.
                 case UserTimePicker.ComboTimeKind.HOUR: if (minute < 0) { minute = 0; } break;
                 case UserTimePicker.ComboTimeKind.MINUTE: if (hour < 0) { hour = 0; } break;
-                case UserTimePicker.ComboTimeKind.HOURMINUTE: if (minute < 0) { minute = 0; } if (hour < 0) { hour = 0; } break;
+                case UserTimePicker.ComboTimeKind.HOUR_MINUTE: if (minute < 0) { minute = 0; } if (hour < 0) { hour = 0; } break;
             }
             // Times are stored as an offset from SCHEDULE_PATTERN_DT_ORIGIN. The picker index is
             // used directly as the value, so hour index 13 and minute index 30 give ORIGIN +

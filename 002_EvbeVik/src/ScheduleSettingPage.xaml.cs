@@ -2,6 +2,7 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Collections.Generic;
+using MP = EvbeVik.MainWindow;
 
 namespace EvbeVik
 {

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.Serialization;
-using NORDERIX.MILCOSComm.LightingControl;
+using static NORDERIX.MILCOSComm.LightingControl;
 
 namespace EvbeVik
 {
@@ -107,7 +107,7 @@ namespace EvbeVik
                         WeekSchedule a_WeekSchedule = new WeekSchedule()
                         {
                             DayOfWeek = (DAY_OF_WEEK_ID)(byte)i,
-                            ScheduleId = SCHEDULE_ID.SCHEDULE_SCENE_NO1, // 初期値はSchedule 1
+                            ScheduleId = SCHEDULE_ID.SCHEDULE_1, // 初期値はSchedule 1
                         };
 
                         this.WeekSchedules.Add(a_WeekSchedule);
@@ -162,7 +162,7 @@ namespace EvbeVik
                         WeekSchedule a_WeekSchedule = new WeekSchedule()
                         {
                             DayOfWeek = (DAY_OF_WEEK_ID)(byte)i,
-                            ScheduleId = SCHEDULE_ID.SCHEDULE_SCENE_NO1, // 初期値はSchedule 1
+                            ScheduleId = SCHEDULE_ID.SCHEDULE_1, // 初期値はSchedule 1
                         };
 
                         a_ScheduleInfo.WeekSchedules.Add(a_WeekSchedule);
@@ -323,7 +323,7 @@ namespace EvbeVik
             {
                 this.TimeSchedules = new List<TimeSchedule>(); // 配光時刻
 
-                // Always ten slots, each starting with no time and SCENE_NONE.
+                // Always ten slots, each starting with no time and NORMAL.
                 for (int i = 0; i < 10; i++)
                 {
                     TimeSchedule a_TimeSchedule = new TimeSchedule();
@@ -463,8 +463,8 @@ namespace EvbeVik
         /// </summary>
         public void InitializeWeekSchedule()
         {
-            this.DayOfWeek = DAY_OF_WEEK_ID.DAY_NONE;
-            this.ScheduleId = SCHEDULE_ID.SCHEDULE_SCENE_NO1;
+            this.DayOfWeek = DAY_OF_WEEK_ID.SUNDAY;
+            this.ScheduleId = SCHEDULE_ID.SCHEDULE_1;
         }
 
         #endregion
@@ -520,7 +520,7 @@ namespace EvbeVik
         public void InitializeTimeSchedule()
         {
             this.Time = null;
-            this.SceneId = SCENE_ID.SCENE_NONE;
+            this.SceneId = SCENE_ID.NORMAL;
         }
 
         /// <summary>

@@ -313,10 +313,10 @@ namespace EvbeVik
                 catch
                 {
                     // A failed gateway read is ignored, and the gateway fields are left unchanged,
-                    // unless the LAN mode just read is LIGHTING. In that case the error is
+                    // unless the LAN mode just read is CLIENT_3. In that case the error is
                     // rethrown and reported by the outer handler. This catch relies on
                     // LANCommunicationMode being read first.
-                    if (communicationInfo.LANCommunicationMode == LightingControl.LAN_COMMUNICATION_MODE.LIGHTING)
+                    if (communicationInfo.LANCommunicationMode == LightingControl.LAN_COMMUNICATION_MODE.CLIENT_3)
                     {
                         throw;
                     }
@@ -649,7 +649,7 @@ namespace EvbeVik
                 byte modeParam2 = 0;
                 switch (operationInfo.DimmingOutputMode)
                 {
-                    case LightingControl.DIMMER_OUTPUT_MODE.DEFAULT:
+                    case LightingControl.DIMMER_OUTPUT_MODE.INDIVIDUAL:
                         if (operationInfo.IsInitialIllumiCorrectionOn1 == true)
                         {
                             // Bit 0 of modeParam1 carries the circuit 1 flag, and bit 4 (value 16)
@@ -680,12 +680,12 @@ namespace EvbeVik
                         }
                         break;
 
-                    case LightingControl.DIMMER_OUTPUT_MODE.BALANCE_MODE            :
+                    case LightingControl.DIMMER_OUTPUT_MODE.BALANCE            :
                         // In balance mode, modeParam1 carries the rate and modeParam2 stays 0.
                         modeParam1 = operationInfo.BalanceRate;
                         break;
 
-                    case LightingControl.DIMMER_OUTPUT_MODE.LED_COLOR_TEMP_ADJ      :
+                    case LightingControl.DIMMER_OUTPUT_MODE.COLOR_TEMP      :
                         // The LED mode sends both mode parameters as 0. Its values travel in these
                         // separate calls.
                         if (MainWindow.IsIRMode == true)
@@ -707,7 +707,7 @@ namespace EvbeVik
                         }
                         break;
 
-                    case LightingControl.DIMMER_OUTPUT_MODE.ILLUMINATION_VARIATION  :
+                    case LightingControl.DIMMER_OUTPUT_MODE.DAYLIGHT  :
                         // Illumination variation uses both parameters, one for each circuit.
                         modeParam1 = operationInfo.IllumiVariation1Deca;
                         modeParam2 = operationInfo.IllumiVariation2Deca;
@@ -1129,7 +1129,7 @@ namespace EvbeVik
                     // modeParam1 is split into nibbles to match SendDimmingOutputModeOpeSettings.
                     // Any bit in 0x0F sets circuit 1 and any bit in 0xF0 sets circuit 2. For
                     // example, 0x10 reads as circuit 1 off and circuit 2 on.
-                    case LightingControl.DIMMER_OUTPUT_MODE.DEFAULT:
+                    case LightingControl.DIMMER_OUTPUT_MODE.INDIVIDUAL:
                         // Initial illumination correction setting 1
                         if ((modeParam1 & 0x0F) != 0)
                         {
@@ -1150,16 +1150,16 @@ namespace EvbeVik
                         }
                         break;
 
-                    case LightingControl.DIMMER_OUTPUT_MODE.BALANCE_MODE:
+                    case LightingControl.DIMMER_OUTPUT_MODE.BALANCE:
                         operationInfo.BalanceRate = modeParam1;
                         break;
 
                     // The mode parameters carry nothing for this mode. The color values are read
                     // separately by RecvLEDColorTemp.
-                    case LightingControl.DIMMER_OUTPUT_MODE.LED_COLOR_TEMP_ADJ:
+                    case LightingControl.DIMMER_OUTPUT_MODE.COLOR_TEMP:
                         break;
 
-                    case LightingControl.DIMMER_OUTPUT_MODE.ILLUMINATION_VARIATION:
+                    case LightingControl.DIMMER_OUTPUT_MODE.DAYLIGHT:
                         operationInfo.IllumiVariation1Deca = modeParam1;
                         operationInfo.IllumiVariation2Deca = modeParam2;
                         break;
@@ -1421,16 +1421,16 @@ namespace EvbeVik
                 {
                     return false;
                 }
-                // Only LED_COLOR_TEMP_ADJ needs the extra color temperature reads. The other
+                // Only COLOR_TEMP needs the extra color temperature reads. The other
                 // listed modes have nothing more to fetch, and an unlisted mode falls through as
                 // well.
                 switch (operationInfo.DimmingOutputMode)
                 {
-                    case LightingControl.DIMMER_OUTPUT_MODE.DEFAULT             :
-                    case LightingControl.DIMMER_OUTPUT_MODE.ILLUMINATION_VARIATION :
-                    case LightingControl.DIMMER_OUTPUT_MODE.BALANCE_MODE        :
+                    case LightingControl.DIMMER_OUTPUT_MODE.INDIVIDUAL             :
+                    case LightingControl.DIMMER_OUTPUT_MODE.DAYLIGHT :
+                    case LightingControl.DIMMER_OUTPUT_MODE.BALANCE        :
                         break;
-                    case LightingControl.DIMMER_OUTPUT_MODE.LED_COLOR_TEMP_ADJ  :
+                    case LightingControl.DIMMER_OUTPUT_MODE.COLOR_TEMP  :
                         // Color temperature settings
                         if (RecvLEDColorTemp(operationInfo, controllerNo) == false)
                         {
@@ -1627,7 +1627,7 @@ namespace EvbeVik
             {
                 // Contact setting
                 bool isContactCombination = false;
-                LightingControl.CONTACT_MODE contactMode = LightingControl.CONTACT_MODE.LIGHTING;  // Call setting
+                LightingControl.CONTACT_MODE contactMode = LightingControl.CONTACT_MODE.IN_SCENE;  // Call setting
                 bool isLogicNegative = false;
                 byte ventilatorDelayTimeDeca = 0;
                 if (MainWindow.IsIRMode == true)
@@ -1913,9 +1913,9 @@ namespace EvbeVik
                     // Persistent connection closed
                     Utility.IfPersistentConnectionIsClosedThenOpen();
 
-                    // A status other than NORMAL returns false without a message, unlike thrown
+                    // A status other than SUCCESS returns false without a message, unlike thrown
                     // errors.
-                    if (MainWindow.lcObj.MonitorGroup(out groupNo, controllerNo, 1) != LightingControl.CONTROLLER_MONITOR_STATUS.NORMAL)
+                    if (MainWindow.lcObj.MonitorGroup(out groupNo, controllerNo, 1) != LightingControl.CONTROLLER_MONITOR_STATUS.SUCCESS)
                     {
                         return false;
                     }
@@ -1983,7 +1983,7 @@ namespace EvbeVik
                 operationInfo.IsBuzzerOn = isBuzzerOn;
 
                 // error information
-                LightingControl.ERROR_STATUS errorStatuses = LightingControl.ERROR_STATUS.NORMAL;
+                LightingControl.ERROR_STATUS errorStatuses = LightingControl.ERROR_STATUS.NONE;
                 if (MainWindow.IsIRMode == true)
                 {
                     // The error information read is last and closes the IR batch.
@@ -2136,10 +2136,10 @@ namespace EvbeVik
                     MainWindow.lcirObj.SetColorTemp(sceneInfo.ColorTemparature, (LightingControl.SCENE_ID)sceneId, controllerNo, groupNo, isGroup, false);
 
                     // In IR mode the absence dimming, holding time, absence fade and off delay are
-                    // sent only for LIGHTING or ILLUMI_HUMAN_SENSOR controller types. The wired
+                    // sent only for UNKNOWN or ILLUMI_HUMAN_SENSOR controller types. The wired
                     // branch below sends them for every type.
                     ControllerInfo.CNTL_TYPE CntlType = CGI.GetControllerInfo().CntlType;   //check with controller type
-                    if (CntlType == ControllerInfo.CNTL_TYPE.LIGHTING || CntlType == ControllerInfo.CNTL_TYPE.ILLUMI_HUMAN_SENSOR)
+                    if (CntlType == ControllerInfo.CNTL_TYPE.UNKNOWN || CntlType == ControllerInfo.CNTL_TYPE.ILLUMI_HUMAN_SENSOR)
                     {
                         MainWindow.lcirObj.SetNoneDimmer(sceneInfo.DimmRateDurAbsence, sceneInfo.HumanSensorMode, (LightingControl.SCENE_ID)sceneId, controllerNo, groupNo, isGroup, false);
                         MainWindow.lcirObj.SetHumanSensorHoldingTime(sceneInfo.HumanSensorHoldingTimeDeca, (LightingControl.SCENE_ID)sceneId, controllerNo, groupNo, isGroup, false);
@@ -2184,7 +2184,7 @@ namespace EvbeVik
         /// <summary>
         /// The scene's flags decide what is sent. With the sensor on and target mode set to
         /// illuminance level, the target illuminance is sent, plus dimming rate 2 for a single
-        /// controller in DEFAULT or BALANCE_MODE. With the sensor on and target mode off, or with
+        /// controller in INDIVIDUAL or BALANCE. With the sensor on and target mode off, or with
         /// the sensor off, dimming rate 1 is sent, plus rate 2 for a single controller. Rate 2 is
         /// never sent to a group.
         /// </summary>
@@ -2219,8 +2219,8 @@ namespace EvbeVik
                             // Setting of output target illumination value (for L)
                             switch (operationInfo.DimmingOutputMode)
                             {
-                                case LightingControl.DIMMER_OUTPUT_MODE.DEFAULT             :
-                                case LightingControl.DIMMER_OUTPUT_MODE.BALANCE_MODE        :
+                                case LightingControl.DIMMER_OUTPUT_MODE.INDIVIDUAL             :
+                                case LightingControl.DIMMER_OUTPUT_MODE.BALANCE        :
                                     if (MainWindow.IsIRMode == true)
                                     {
                                         MainWindow.lcirObj.SetTargetDimmer2(sceneInfo.TargetDimmRate2Half, sceneInfo.IsIllumiSensorOn, (LightingControl.SCENE_ID)sceneId, controllerNo, 0, isGroup, false);        // Group will not be valid
@@ -2235,8 +2235,8 @@ namespace EvbeVik
                                     break;
                                 // These modes take no separate dimming rate 2 with a target
                                 // illuminance.
-                                case LightingControl.DIMMER_OUTPUT_MODE.ILLUMINATION_VARIATION :
-                                case LightingControl.DIMMER_OUTPUT_MODE.LED_COLOR_TEMP_ADJ  :
+                                case LightingControl.DIMMER_OUTPUT_MODE.DAYLIGHT :
+                                case LightingControl.DIMMER_OUTPUT_MODE.COLOR_TEMP  :
                                     break;
                             }
                         }
@@ -2436,7 +2436,7 @@ namespace EvbeVik
 
                 // Normal dimming during human absence
                 byte dimmRateDurAbsence = 0;
-                LightingControl.HUMAN_SENSOR_MODE humanSensorMode = LightingControl.HUMAN_SENSOR_MODE.LIGHTING;
+                LightingControl.HUMAN_SENSOR_MODE humanSensorMode = LightingControl.HUMAN_SENSOR_MODE.OFF;
                 if (MainWindow.IsIRMode == true)
                 {
                     MainWindow.lcirObj.MonitorNoneDimmer(out dimmRateDurAbsence, out humanSensorMode, (LightingControl.SCENE_ID)sceneId, controllerNo, true);
@@ -2516,7 +2516,7 @@ namespace EvbeVik
                 // If there are only two adjustment light control rate display changes for initial illumination correction (on the operation setting screen), they will overlap, so do not check
                 // Determined from the settings already recorded on the operation setting screen
 
-                LightingControl.DIMMER_OUTPUT_MODE dimmerOutputMode = LightingControl.DIMMER_OUTPUT_MODE.DEFAULT;  // Call setting
+                LightingControl.DIMMER_OUTPUT_MODE dimmerOutputMode = LightingControl.DIMMER_OUTPUT_MODE.INDIVIDUAL;  // Call setting
                 byte modeParam1                                     = 0;
                 byte modeParam2                                     = 0;
 
@@ -2812,7 +2812,7 @@ namespace EvbeVik
                 // that enum's order.
                 for (int weekScheduleCnt = 0; weekScheduleCnt < 7; weekScheduleCnt++)
                 {
-                    LightingControl.SCHEDULE_ID scheduleId = LightingControl.SCHEDULE_ID.SCHEDULE_PATTERN_1;   // Call setting
+                    LightingControl.SCHEDULE_ID scheduleId = LightingControl.SCHEDULE_ID.SCHEDULE_1;   // Call setting
                     if (MainWindow.IsIRMode == true)
                     {
                         bool isContinuousReceiving = true;

@@ -5,6 +5,7 @@ using System.Windows.Controls;
 using System.ComponentModel;
 
 using NORDERIX.MILCOSComm;
+using MP = EvbeVik.MainWindow;
 
 namespace EvbeVik
 {
@@ -286,7 +287,7 @@ namespace EvbeVik
             switch (returnValue)
             {
                 // 設定情報の取得処理正常終了
-                case LightingControl.CONTROLLER_MONITOR_STATUS.SUCCEED:
+                case LightingControl.CONTROLLER_MONITOR_STATUS.SUCCESS:
                     this.Dispatcher.Invoke((Action)(() =>
                         {
                             // The update row is hidden in IR mode, so this navigates to
@@ -297,13 +298,13 @@ namespace EvbeVik
 
                 // その他の結果
                 default:
-                   // This is the only path that re-enables the buttons. The SUCCEED and
-                   // ERROR_GETCONFIG paths leave them as they are.
+                   // This is the only path that re-enables the buttons. The SUCCESS and
+                   // CONFIG_ERROR paths leave them as they are.
                    DispatchChangeButtonsIsEnabled(true);
                    break;
 
                 // 設定取得中にエラー発生
-                case LightingControl.CONTROLLER_MONITOR_STATUS.ERROR_GETCONFIG:
+                case LightingControl.CONTROLLER_MONITOR_STATUS.CONFIG_ERROR:
                     Utility.MessageBoxShow(Properties.Resources.CONFIGURATION_ERROR_MESSAGE, UserMessageBox.MessageKind.ERROR);
                     return;
             }

@@ -5,6 +5,7 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Data;
 using System.Windows.Documents;
+using MP = EvbeVik.MainWindow;
 
 namespace EvbeVik
 {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
+using MP = EvbeVik.MainWindow;
 
 namespace EvbeVik
 {

@@ -13,6 +13,7 @@ using System.Windows.Controls.DataVisualization.Charting;
 using System.Windows.Controls.Primitives;
 using System.Windows.Input;
 using System.Windows.Markup;
+using MP = EvbeVik.MainWindow;
 
 namespace EvbeVik
 {
@@ -431,7 +432,7 @@ namespace EvbeVik
 
             #region 表示調光器(Circuit)コンボボックスの中身を構築
             this.comboCircuit.Items.Clear();
-            for (int i = 0; i < NORDERIX.MILCOSComm.Limits.CIRCUIT_NUM_MAX; i++)
+            for (int i = 0; i < NORDERIX.MILCOSComm.Limits.CIRCUIT_NO_MAX; i++)
             {
                 this.comboCircuit.Items.Add(
                     string.Format("{0}{1}",

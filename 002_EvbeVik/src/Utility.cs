@@ -20,6 +20,7 @@ using System.Windows.Data;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using System.Windows.Threading;
+using MP = EvbeVik.MainWindow;
 
 namespace EvbeVik
 {

@@ -6,6 +6,7 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Media;
 using System.Windows.Navigation;
+using MP = EvbeVik.MainWindow;
 
 namespace EvbeVik
 {

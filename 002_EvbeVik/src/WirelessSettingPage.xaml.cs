@@ -4,6 +4,7 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.ComponentModel;
 using NORDERIX.MILCOSComm;
+using MP = EvbeVik.MainWindow;
 
 namespace EvbeVik
 {

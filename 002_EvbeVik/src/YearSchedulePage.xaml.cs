@@ -5,6 +5,7 @@ using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows.Input;
 using System.ComponentModel;
+using MP = EvbeVik.MainWindow;
 
 namespace EvbeVik
 {

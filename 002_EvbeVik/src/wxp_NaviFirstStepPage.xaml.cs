@@ -1,7 +1,7 @@
-using NORDERIX.MILCOSWirelessLibrary;
 using System;
 using System.Windows;
 using System.Windows.Controls;
+using MP = EvbeVik.MainWindow;
 
 namespace EvbeVik
 {
