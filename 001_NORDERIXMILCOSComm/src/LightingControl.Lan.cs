@@ -171,7 +171,7 @@ namespace NORDERIX.MILCOSComm
         /// 指定した時間内にLAN変換ユニットへ接続できるか試す
         /// </summary>
         /// <param name="timeoutVal">接続を試みるタイムアウト値[ms]</param>
-        /// <returns>「True」：接続に成功 「False」：接続失敗</returns>
+        /// <returns>「True」：接続中/接続に成功 「False」：接続失敗</returns>
         /// <exception cref="MILCOSCommException">TcpCommunicationオブジェクトが生成されていない場合、IPアドレスが設定されていない場合に発生する。</exception>
         /// <exception cref="System.ArgumentException">timeoutValが負数の場合に発生する。</exception>
         public bool TryConnect(int timeoutVal)

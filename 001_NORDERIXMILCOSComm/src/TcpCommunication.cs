@@ -149,12 +149,17 @@ namespace NORDERIX.MILCOSComm
         /// 指定時間内にLAN変換ユニットへ接続できるか試す。保持中の接続は変えない。
         /// </summary>
         /// <param name="timeoutVal">接続を試みるタイムアウト値[ms]</param>
-        /// <returns>接続できた場合はtrue</returns>
+        /// <returns>接続中、または接続できた場合はtrue</returns>
         public bool TryConnect(int timeoutVal)
         {
             if (this.ipAddress == null)
             {
                 throw new MILCOSCommException(Properties.Resources.IP_ADDR_NOT_SET_ERROR_MESSAGE);
+            }
+            // A kept connection already leads to this address (SetIPAddress drops it otherwise).
+            if (this.IsConnected())
+            {
+                return true;
             }
             try
             {
