@@ -164,10 +164,6 @@ namespace EvbeVik
                 naviReadWritePage, naviAboutPage, naviCheckTimePage, naviResetSettingPage,
                 naviCheckOperationPage
             };
-
-            // The saved font size applies from the start; the software setting page's slider
-            // changes it later.
-            ChangeTooltipFontSize(settings.MESSAGE_FONT_SIZE);
         }
 
         /// <summary>

@@ -147,8 +147,8 @@ namespace EvbeVik
             try
             {
                 #region IR関係
-                // The IR path needs no persistent connection. isDemoMode is passed as false
-                // because demo mode has already returned above.
+                // The IR path needs no persistent connection. isBeepOff is false, so the
+                // controller beeps on the order.
                 if (MainWindow.IsIRMode) { MainWindow.lcirObj.ExecConfirmScheduleStep(CGI.SelectedControllerNo, isBeepOff: false); }
                 else
                 {

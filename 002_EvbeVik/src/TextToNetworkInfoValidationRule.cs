@@ -10,8 +10,9 @@ namespace EvbeVik
         public int Length { get; set; }
 
         /// <summary>
-        /// A network ID or password: exactly four characters, each a digit or a capital letter.
-        /// The controller takes them as four ASCII bytes.
+        /// A network ID or password: exactly four characters, the four bytes the controller takes.
+        /// Only the length is checked, as CommunicationPage says; the text box's input filter
+        /// already limits the characters.
         /// </summary>
         public TextToNetworkInfoValidationRule()
         {
@@ -27,17 +28,7 @@ namespace EvbeVik
                 throw new ArgumentNullException();
             }
 
-            bool isValid = (strValue.Length == Length);
-            foreach (char c in strValue)
-            {
-                if (!(('0' <= c && c <= '9') || ('A' <= c && c <= 'Z')))
-                {
-                    isValid = false;
-                    break;
-                }
-            }
-
-            if (!isValid)
+            if (strValue.Length != Length)
             {
                 string message = string.Format(Resources.VALIDATION_NETWORK_INFO_TEXT, Length);
                 return new ValidationResult(false, message);

@@ -1,5 +1,5 @@
 // Stand-in for the LAN unit and the lighting controllers behind it, for tests and trying the
-// library without devices. TCP framing (see CONTRACTS.md and the library's TcpCommunication):
+// library without devices. TCP framing (described at the top of the library's TcpCommunication):
 // request [command:1][length:4, big-endian][body], reply [status:1][length:4, big-endian][body].
 // 0x01 relays [controllerNo][10-byte frame] to that controller (status 0x01 when it does not
 // answer), 0x02 answers the unit's version info, 0x03 the trend data; any other command gets 0xFF.

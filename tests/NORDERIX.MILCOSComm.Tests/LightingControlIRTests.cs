@@ -38,7 +38,7 @@ namespace NORDERIX.MILCOSComm.Tests
         [Fact]
         public void PortCheck_TryConnectAnswersOnlyOnTheControllersPort()
         {
-            // As Utility.CheckIRSerialPort: probe before the port is set and opened.
+            // As Utility.CheckIRSerialPort: probe while the configured port is closed.
             ((LightingControl)this.lc).Close();
 
             Assert.True(this.lc.TryConnect(1000, this.standIn.PortName));
