@@ -60,13 +60,36 @@ namespace System.Windows.Controls.DataVisualization.Charting
         }
 
         /// <summary>
-        /// The colour the data point, styled with DataPointStyle, has as its Background.
+        /// Draws the points inside the chart's plot area, in the colour the data point, styled
+        /// with DataPointStyle, has as its Background.
         /// </summary>
-        protected Brush GetBrush(Control dataPoint)
+        protected override void OnRender(DrawingContext drawingContext)
         {
+            Chart chart = this.Parent as Chart;
+            List<Point> points = this.GetPoints();
+            if (chart == null || points.Count == 0)
+            {
+                return;
+            }
+            Control dataPoint = this.CreateDataPoint();
             dataPoint.Style = this.DataPointStyle;
-            return dataPoint.Background ?? Brushes.Black;
+            Brush brush = dataPoint.Background ?? Brushes.Black;
+
+            Rect plot = chart.PlotArea;
+            drawingContext.PushClip(new RectangleGeometry(plot));
+            this.DrawPoints(drawingContext, points, plot, chart.DataRange, brush);
+            drawingContext.Pop();
         }
+
+        /// <summary>
+        /// The data point whose styled Background colours the series.
+        /// </summary>
+        protected abstract Control CreateDataPoint();
+
+        /// <summary>
+        /// Draws the points, already clipped to the plot area.
+        /// </summary>
+        protected abstract void DrawPoints(DrawingContext drawingContext, List<Point> points, Rect plot, Rect range, Brush brush);
 
         private static double ToDouble(object item, string path)
         {
@@ -121,20 +144,14 @@ namespace System.Windows.Controls.DataVisualization.Charting
     /// </summary>
     public class LineSeries : Series
     {
-        protected override void OnRender(DrawingContext drawingContext)
+        protected override Control CreateDataPoint()
         {
-            Chart chart = this.Parent as Chart;
-            List<Point> points = this.GetPoints();
-            if (chart == null || points.Count == 0)
-            {
-                return;
-            }
-            Rect plot = chart.PlotArea;
-            Rect range = chart.DataRange;
-            Brush brush = this.GetBrush(new LineDataPoint());
-            Pen pen = new Pen(brush, 2);
+            return new LineDataPoint();
+        }
 
-            drawingContext.PushClip(new RectangleGeometry(plot));
+        protected override void DrawPoints(DrawingContext drawingContext, List<Point> points, Rect plot, Rect range, Brush brush)
+        {
+            Pen pen = new Pen(brush, 2);
             Point? previous = null;
             foreach (Point value in points)
             {
@@ -146,7 +163,6 @@ namespace System.Windows.Controls.DataVisualization.Charting
                 drawingContext.DrawEllipse(brush, null, at, 3, 3);
                 previous = at;
             }
-            drawingContext.Pop();
         }
     }
 
@@ -155,20 +171,14 @@ namespace System.Windows.Controls.DataVisualization.Charting
     /// </summary>
     public class ColumnSeries : Series
     {
-        protected override void OnRender(DrawingContext drawingContext)
+        protected override Control CreateDataPoint()
         {
-            Chart chart = this.Parent as Chart;
-            List<Point> points = this.GetPoints();
-            if (chart == null || points.Count == 0)
-            {
-                return;
-            }
-            Rect plot = chart.PlotArea;
-            Rect range = chart.DataRange;
-            Brush brush = this.GetBrush(new ColumnDataPoint());
-            double width = plot.Width / points.Count * 0.6;
+            return new ColumnDataPoint();
+        }
 
-            drawingContext.PushClip(new RectangleGeometry(plot));
+        protected override void DrawPoints(DrawingContext drawingContext, List<Point> points, Rect plot, Rect range, Brush brush)
+        {
+            double width = plot.Width / points.Count * 0.6;
             foreach (Point value in points)
             {
                 Point top = Chart.ToPlot(value, plot, range);
@@ -180,7 +190,6 @@ namespace System.Windows.Controls.DataVisualization.Charting
                     drawingContext.DrawRectangle(brush, null, new Rect(top.X - width / 2, y, width, height));
                 }
             }
-            drawingContext.Pop();
         }
     }
 
