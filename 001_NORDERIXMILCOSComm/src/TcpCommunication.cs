@@ -20,7 +20,9 @@ namespace NORDERIX.MILCOSComm
     /// Commands:
     /// <list type="bullet">
     ///     <item>0x01 RELAY: body = [controllerNo:1][controller frame:10]. Status 0x00 with the controller's
-    ///     10-byte reply frame as body, or status 0x01 with an empty body when that controller did not answer.</item>
+    ///     10-byte reply frame as body, or status 0x01 with an empty body when that controller did not answer.
+    ///     controllerNo 0 means every controller on the unit: each gets the frame, and acts on a group frame
+    ///     only if it is in that group; the reply is that of one that took it (status 0x01 when none answered).</item>
     ///     <item>0x02 VERSION: empty body. Status 0x00 with body = [n1][firmware version: n1 bytes]
     ///     [n2][hardware version: n2 bytes][n3][alternate name / serial number: n3 bytes].</item>
     ///     <item>0x03 TREND: body = [fromMonth][fromDay][toMonth][toDay] (255,0,0,0 = every day held).

@@ -946,7 +946,7 @@ namespace EvbeVik
             try
             {
                 // 【点灯制御】2.基本設定
-                DimmingOutputMode = DIMMER_OUTPUT_MODE.UNKNOWN;//調光出力モード
+                DimmingOutputMode = DIMMER_OUTPUT_MODE.INDIVIDUAL;//調光出力モード
 
                 // 【点灯制御】3.詳細設定:初期照度補正
                 IsInitialIllumiCorrectionOn1 = false;//初期照度補正 仮設定中フラグ1

@@ -2520,6 +2520,7 @@ namespace EvbeVik
 
         private void toggleHumanSenseIllumi_Checked(object sender, RoutedEventArgs e)
         {
+            if (!this.IsLoaded) return;
             this.ChangeToggleButtonContent(sender, true);
             this.tbHumanSenseIllumi.IsEnabled = true;
             // Turning the toggle on starts the value at 10. Turning it off writes 0. The
@@ -2531,6 +2532,7 @@ namespace EvbeVik
 
         private void toggleHumanSenseIllumi_Unchecked(object sender, RoutedEventArgs e)
         {
+            if (!this.IsLoaded) return;
             this.ChangeToggleButtonContent(sender, false);
             this.tbHumanSenseIllumi.IsEnabled = false;
             OperationSettingPage.operationInfo.UnlightingIllumi = 0;

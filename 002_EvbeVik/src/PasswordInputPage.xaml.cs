@@ -51,6 +51,10 @@ namespace EvbeVik
             // Loaded runs on every visit, so an error panel left open on an earlier visit is
             // hidden again.
             gridMessage.Visibility = Visibility.Collapsed;
+
+            // Home and Option would lead past the password check, so this page offers Back only.
+            this.btnHome.Visibility = Visibility.Collapsed;
+            this.btnOption.Visibility = Visibility.Collapsed;
         }
 
         /// <summary>

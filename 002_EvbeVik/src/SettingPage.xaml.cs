@@ -288,6 +288,7 @@ namespace EvbeVik
             {
                 // 設定情報の取得処理正常終了
                 case LightingControl.CONTROLLER_MONITOR_STATUS.SUCCESS:
+                    DispatchChangeButtonsIsEnabled(true);
                     this.Dispatcher.Invoke((Action)(() =>
                         {
                             // The update row is hidden in IR mode, so this navigates to
@@ -298,8 +299,8 @@ namespace EvbeVik
 
                 // その他の結果
                 default:
-                   // This is the only path that re-enables the buttons. The SUCCESS and
-                   // CONFIG_ERROR paths leave them as they are.
+                   // This path and the SUCCESS path re-enable the buttons. The CONFIG_ERROR
+                   // path leaves them as they are.
                    DispatchChangeButtonsIsEnabled(true);
                    break;
 

@@ -1,8 +1,8 @@
 // Stand-in for the LAN unit and the lighting controllers behind it, for tests and trying the
 // library without devices. TCP framing (described at the top of the library's TcpCommunication):
 // request [command:1][length:4, big-endian][body], reply [status:1][length:4, big-endian][body].
-// 0x01 relays [controllerNo][10-byte frame] to that controller (status 0x01 when it does not
-// answer), 0x02 answers the unit's version info, 0x03 the trend data; any other command gets 0xFF.
+// 0x01 relays [controllerNo][10-byte frame] to that controller, or to every controller for
+// controllerNo 0 (status 0x01 when none answers), 0x02 answers the unit's version info, 0x03 the trend data; any other command gets 0xFF.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -15,7 +15,7 @@ using System.Threading;
 namespace ControllerStandIn
 {
     /// <summary>
-    /// A LAN unit on 127.0.0.1 with the controllers given at start. It records each controller's
+    /// A LAN unit on a local address (127.0.0.1 unless given) with the controllers given at start. It records each controller's
     /// power (rated power at the current dimmer) per ten-minute slot from its start on, and sends
     /// that as trend data.
     /// </summary>
@@ -39,7 +39,7 @@ namespace ControllerStandIn
         private readonly Dictionary<(byte, int, DateTime), ushort> trend = new Dictionary<(byte, int, DateTime), ushort>();
         private DateTime lastSlot;
 
-        private LanUnitStandIn(int port, byte[] controllerNos)
+        private LanUnitStandIn(IPAddress address, int port, byte[] controllerNos)
         {
             foreach (byte no in controllerNos)
             {
@@ -48,7 +48,7 @@ namespace ControllerStandIn
             this.startSlot = Slot(DateTime.Now);
             this.lastSlot = this.startSlot;
             this.Record();
-            this.listener = new TcpListener(IPAddress.Loopback, port);
+            this.listener = new TcpListener(address, port);
             this.listener.Start();
             new Thread(this.Accept) { IsBackground = true, Name = "LanUnitStandIn" }.Start();
         }
@@ -66,7 +66,13 @@ namespace ControllerStandIn
         /// <summary>Listens on 127.0.0.1:port with the given controller numbers (1..10).</summary>
         public static LanUnitStandIn Start(int port, params byte[] controllerNos)
         {
-            return new LanUnitStandIn(port, controllerNos ?? new byte[0]);
+            return Start(IPAddress.Loopback, port, controllerNos);
+        }
+
+        /// <summary>Listens on address:port, an address of this machine.</summary>
+        public static LanUnitStandIn Start(IPAddress address, int port, params byte[] controllerNos)
+        {
+            return new LanUnitStandIn(address, port, controllerNos ?? new byte[0]);
         }
 
         public void Dispose()
@@ -179,9 +185,10 @@ namespace ControllerStandIn
         }
 
         /// <summary>
-        /// Hands the frame to the controller. A group-addressed set or order reaches every
-        /// controller of the unit (each acts on it only when in that group); the answer is the
-        /// addressed controller's.
+        /// Hands the frame to the controller. Controller 0 means every controller of the unit, and
+        /// a group-addressed set or order reaches every controller too (each acts on it only when
+        /// in that group); the answer is the addressed controller's, or for controller 0 the first
+        /// that answers.
         /// </summary>
         private byte[] Relay(byte controllerNo, byte[] frame)
         {
@@ -190,11 +197,12 @@ namespace ControllerStandIn
                 this.Record();
                 Controller target = this[controllerNo];
                 byte[] reply = target == null ? null : target.Handle(frame);
-                if (reply != null && Controller.IsGroupAddressed(Frame.Decode(frame)))
+                if (controllerNo == 0 || (reply != null && Controller.IsGroupAddressed(Frame.Decode(frame))))
                 {
                     foreach (Controller other in this.controllers.Values.Where(c => c != target))
                     {
-                        other.Handle(frame);
+                        byte[] otherReply = other.Handle(frame);
+                        reply = reply ?? otherReply;
                     }
                 }
                 this.Record();

@@ -2,11 +2,12 @@
 // devices.
 //   dotnet run --project stubs/ControllerStandIn -- serial
 //       one controller on a socat pseudo-terminal pair; prints the port path to give the library
-//   dotnet run --project stubs/ControllerStandIn -- lan [port=50001] [controller numbers, default 1 2 3]
-//       a LAN unit on 127.0.0.1:port with those controllers
+//   dotnet run --project stubs/ControllerStandIn -- lan [address=127.0.0.1] [port=50001] [controller numbers, default 1 2 3]
+//       a LAN unit on address:port (an address of this machine) with those controllers
 // Runs until Enter, Ctrl+C or SIGTERM.
 using System;
 using System.Linq;
+using System.Net;
 using System.Runtime.InteropServices;
 using System.Threading;
 
@@ -26,14 +27,15 @@ namespace ControllerStandIn
             }
             else if (mode == "lan")
             {
-                int port = args.Length > 1 ? int.Parse(args[1]) : 50001;
-                byte[] controllerNos = args.Length > 2 ? args.Skip(2).Select(byte.Parse).ToArray() : new byte[] { 1, 2, 3 };
-                standIn = LanUnitStandIn.Start(port, controllerNos);
-                Console.WriteLine("LAN unit stand-in on 127.0.0.1:" + port + " with controllers " + string.Join(" ", controllerNos));
+                IPAddress address = args.Length > 1 ? IPAddress.Parse(args[1]) : IPAddress.Loopback;
+                int port = args.Length > 2 ? int.Parse(args[2]) : 50001;
+                byte[] controllerNos = args.Length > 3 ? args.Skip(3).Select(byte.Parse).ToArray() : new byte[] { 1, 2, 3 };
+                standIn = LanUnitStandIn.Start(address, port, controllerNos);
+                Console.WriteLine("LAN unit stand-in on " + address + ":" + port + " with controllers " + string.Join(" ", controllerNos));
             }
             else
             {
-                Console.Error.WriteLine("usage: ControllerStandIn serial | lan [port=50001] [controller numbers, default 1 2 3]");
+                Console.Error.WriteLine("usage: ControllerStandIn serial | lan [address=127.0.0.1] [port=50001] [controller numbers, default 1 2 3]");
                 return 2;
             }
 

@@ -115,6 +115,31 @@ namespace NORDERIX.MILCOSComm.Tests
         }
 
         [Fact]
+        public void GroupSceneSetting_SentToController0AsTheProgramSendsIt_ReachesOnlyTheGroup()
+        {
+            var scene = LightingControl.SCENE_ID.SCENE_3;
+            using (LanUnitStandIn.Start(Port, 1, 2, 3))
+            using (var lc = OpenLan())
+            {
+                lc.SetGroup(3, 1);
+                lc.SetGroup(3, 2);
+                lc.SetGroup(4, 3);
+
+                // SendRecv.SendSceneSettings addresses a group send to controller 0.
+                lc.SetTargetDimmer1(120, true, scene, 0, 3, true);
+
+                var dimmers = new List<byte>();
+                for (byte controllerNo = 1; controllerNo <= 3; controllerNo++)
+                {
+                    lc.MonitorTargetDimmer(out byte dimmer1, out _, out _, scene, controllerNo);
+                    dimmers.Add(dimmer1);
+                }
+                Assert.Equal(new byte[] { 120, 120 }, dimmers.GetRange(0, 2));
+                Assert.NotEqual(120, dimmers[2]);
+            }
+        }
+
+        [Fact]
         public void Schedules_WrittenAndReadBack_IncludingAClearedDay()
         {
             using (LanUnitStandIn.Start(Port, Present))
