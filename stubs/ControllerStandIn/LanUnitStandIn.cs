@@ -2,7 +2,8 @@
 // library without devices. TCP framing (described at the top of the library's TcpCommunication):
 // request [command:1][length:4, big-endian][body], reply [status:1][length:4, big-endian][body].
 // 0x01 relays [controllerNo][10-byte frame] to that controller, or to every controller for
-// controllerNo 0 (status 0x01 when none answers), 0x02 answers the unit's version info, 0x03 the trend data; any other command gets 0xFF.
+// controllerNo 0 (status 0x01 when none answers), 0x02 answers the unit's version info, 0x03 the
+// trend data; any other command gets 0xFF.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -15,9 +16,9 @@ using System.Threading;
 namespace ControllerStandIn
 {
     /// <summary>
-    /// A LAN unit on a local address (127.0.0.1 unless given) with the controllers given at start. It records each controller's
-    /// power (rated power at the current dimmer) per ten-minute slot from its start on, and sends
-    /// that as trend data.
+    /// A LAN unit on a local address (127.0.0.1 unless given) with the controllers given at start.
+    /// It records each controller's power (rated power at the current dimmer) per ten-minute slot
+    /// from its start on, and sends that as trend data.
     /// </summary>
     public sealed class LanUnitStandIn : IDisposable
     {
