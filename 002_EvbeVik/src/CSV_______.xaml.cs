@@ -340,13 +340,13 @@ namespace EvbeVik
 		}
 
 		/// <summary>
-		/// When IsLoaded is already true, the From date only moves earlier if older data now
+		/// When the To date is already set, the From date only moves earlier if older data now
 		/// exists. Otherwise both dates are reset, To to today and From to the oldest record.
 		/// </summary>
 		private void Page_Loaded(object sender, RoutedEventArgs e)
 		{
 			DateTime minTrendDate,buffDT = System.DateTime.Now;
-			if (this.IsLoaded)
+			if (this.dpSaveTo.SelectedDate.HasValue)
 			{
 				minTrendDate = TrendData.GetOldestTrendDate();
 				if (this.oldestTrendDate > minTrendDate)
