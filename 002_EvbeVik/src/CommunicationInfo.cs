@@ -151,11 +151,6 @@ namespace EvbeVik
             // object; they are replaced below with copies so edits on either side stay separate.
             CommunicationInfo a_communicationInfo = (CommunicationInfo)this.MemberwiseClone();
 
-            if (this.IPAddr != null && this.DefaultGateway == null)
-            {
-                a_communicationInfo.LANCommunicationMode = (LAN_COMMUNICATION_MODE)a_communicationInfo.WLANMode;
-            }
-
             // A null IPAddr is filled in on this object itself, not only on the clone, so GetClone
             // can change the source.
             if (IPAddr == null)
