@@ -23,7 +23,7 @@ namespace EvbeVik
             // columns to three.
             if(MainWindow.IsIRMode == true)
             {
-                gridBtnTrend.Visibility = Visibility.Hidden;
+                gridBtnTrend.Visibility = Visibility.Collapsed;
                 gridControl.Columns -= 1;
             }
         }
