@@ -491,7 +491,7 @@ namespace EvbeVik
 
                 foreach (Button btnTmp in this.btnEditList)
                 {
-                    btnTmp.Visibility = Visibility.Hidden;
+                    btnTmp.Visibility = Visibility.Visible;
                 }
             }
         }
