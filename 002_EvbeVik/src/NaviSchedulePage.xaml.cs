@@ -303,6 +303,11 @@ namespace EvbeVik
                     {
                         isSendRecvSuccessFlag = false;
                     }   //if
+
+                    if (!isSendRecvSuccessFlag)
+                    {
+                        break;
+                    }
                 }   //for
 
                 //送信中タスク: [日時時刻] 送信
