@@ -516,7 +516,7 @@ namespace EvbeVik
                 Utility.MessageBoxShow(Properties.Resources.AUTO_GET_FAILURE, UserMessageBox.MessageKind.ERROR);
                 return;
             }
-            networkInfo.IPAddr3 = tmpHostAddr;
+            networkInfo.IPAddr3 = isAutoGetAllIPAddr ? this.Dispatcher.Invoke(() => (byte)cbAddrList.Items[0]) : tmpHostAddr;
             // In all-address mode no configuration is loaded here. The user picks an entry from
             // cbAddrList, and its selection handler runs the connection test.
             if (isAutoGetAllIPAddr)
