@@ -974,6 +974,7 @@ namespace EvbeVik
                 // In the 10 ms steps noted on the property, 35 means 350 ms.
                 HumanSensorCondPulseWidthDeca = 35;//人感センサ条件値  パルス幅:10(ms)
                 HumanSensorCondNumberDetected = 2;//人感センサ条件値  検出回数:1(回)
+                UnlightingIllumi = 0;//消灯照度:1(lx)
 
                 // 【点灯制御】3.詳細設定:密接点記憶設定
                 IsContactCombination = false;//密接点組合せ設定: 組合せあり
