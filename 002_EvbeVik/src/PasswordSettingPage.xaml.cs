@@ -11,8 +11,8 @@ namespace EvbeVik
     internal partial class PasswordSettingPage : BasePage
     {
         /// <summary>
-        /// Set only in Page_Loaded from the stored value. It decides whether btnSet_Click asks for
-        /// the old password.
+        /// Set in Page_Loaded from the stored value and updated by btnSet_Click when it writes one.
+        /// It decides whether btnSet_Click asks for the old password.
         /// </summary>
         private bool isEPWExists;
 
@@ -132,6 +132,8 @@ namespace EvbeVik
                 // Whitespace-only input counts as blank, so such a password cannot be set. When a
                 // password was stored, clearing still required the old one above.
                 Utility.SetEPW(string.Empty);
+                isEPWExists = false;
+                gridPassboxOld.Visibility = Visibility.Collapsed;
                 tbErrorMessage.Text = "パスワードがクリアされました。";
                 gridMessage.Visibility = Visibility.Visible;
                 return;
@@ -140,6 +142,8 @@ namespace EvbeVik
             // Only the CalcSHA256Val result is stored. gridMessage shows success notices as well
             // as errors.
             Utility.SetEPW(Utility.CalcSHA256Val(newPW));
+            isEPWExists = true;
+            gridPassboxOld.Visibility = Visibility.Visible;
             tbErrorMessage.Text = "パスワードが設定されました。";
             gridMessage.Visibility = Visibility.Visible;
 
