@@ -956,16 +956,18 @@ namespace EvbeVik
                 ControllerInfo controllerInfo = CGI.GetControllerInfo();
                 if (controllerInfo == null) return;
 
+                // LightingControl
+                sceneInfos = controllerInfo.SceneInfos;
+
                 // Changing the controller can change its type. Setting comboType raises
                 // comboType_SelectionChanged, which shows or hides the sensor sections.
                 comboType.SelectedIndex = Utility.GetCntlTypeIndex(controllerInfo.CntlType);
-
-                // LightingControl
-                sceneInfos = controllerInfo.SceneInfos;
             }
 
             // LightingControlでは sceneIdの変更も反映する必要がある
             this.DataContext = sceneInfos[sceneId];
+            maxDimmerValidationRule.sceneInfo = sceneInfos[sceneId];
+            minDimmerValidationRule.sceneInfo = sceneInfos[sceneId];
 
             // 照度センサー以下の表示を更新する
             DisplaySceneInfo();
