@@ -841,6 +841,7 @@ namespace EvbeVik
                 }
                 else
                 {
+                    Utility.IfPersistentConnectionIsClosedThenOpen();
                     MainWindow.lcObj.SetDimmerOutputMode(operationInfo.DimmingOutputMode, iniIllumiCorrectionOn, illumiVariation1, controllerNo);
                 }
                 return true;
