@@ -722,6 +722,9 @@ namespace EvbeVik
                 }
                 else
                 {
+                    // Persistent connection closed
+                    Utility.IfPersistentConnectionIsClosedThenOpen();
+
                     MainWindow.lcObj.SetDimmerOutputMode(operationInfo.DimmingOutputMode, modeParam1, modeParam2, controllerNo);
                 }
 
@@ -1638,6 +1641,12 @@ namespace EvbeVik
                         isContinuousReceiving = false;
                     }
                     MainWindow.lcirObj.MonitorContactMode(out isContactCombination, out contactMode, out isLogicNegative, out ventilatorDelayTimeDeca, controllerNo, 1, isContinuousReceiving);
+                    if ((isContactCombination == true) && (isContinuousReceiving == true))
+                    {
+                        // In combined mode contact 2 is not read, so contact 1 is read once more
+                        // with false to close the IR batch.
+                        MainWindow.lcirObj.MonitorContactMode(out isContactCombination, out contactMode, out isLogicNegative, out ventilatorDelayTimeDeca, controllerNo, 1, false);
+                    }
                 }
                 else
                 {
