@@ -264,14 +264,21 @@ namespace EvbeVik
 
             // Textの文字列を数値にする
             int value = 0;
-            // Empty, non-numeric or overflowing text is not sent to the device.
-            if( !int.TryParse(textBox.Text, out value))
+            // Empty, non-numeric, overflowing or out-of-range text is not sent to the device.
+            if( !int.TryParse(textBox.Text, out value) || value < IRMinumumIntervalMin || value > IRMinumumIntervalMax)
             {
                 return;
             }
 
             // 最小送信インターバルをIRに設定する
-            MainWindow.lcirObj.SetSendMinimumIntervalVal(value);
+            try
+            {
+                MainWindow.lcirObj.SetSendMinimumIntervalVal(value);
+            }
+            catch (Exception ex)
+            {
+                Utility.MessageBoxShow(ex.Message, UserMessageBox.MessageKind.ERROR);
+            }
         }
 
 
