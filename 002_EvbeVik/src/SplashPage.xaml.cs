@@ -338,15 +338,11 @@ namespace EvbeVik
             }
             this.BeginStoryboard(storyboard);
 
-            int i = 0;
-            // Loaded can fire again when the page is shown again. Waits up to about 5 seconds for
-            // a previous check; if it is still running, no new one is started, because
-            // RunWorkerAsync throws while the worker is busy.
-            while (this._backgroundWorker.IsBusy)
+            // Loaded can fire again when the page is shown again. If a previous check is still
+            // running, no new one is started, because RunWorkerAsync throws while the worker is busy.
+            if (this._backgroundWorker.IsBusy)
             {
-                System.Threading.Thread.Sleep(100);
-                if (i > 50) { return; }
-                i++;
+                return;
             }
             this._backgroundWorker.RunWorkerAsync();
         }
