@@ -1410,6 +1410,10 @@ namespace EvbeVik
             {
                 return INVALID_TREND_SUM_VAL;
             }
+            if ((ulong)powerValSum + retTempDayTrend >= INVALID_TREND_SUM_VAL)
+            {
+                return INVALID_TREND_SUM_VAL;
+            }
             powerValSum += retTempDayTrend;
 
             return powerValSum;
@@ -1460,7 +1464,7 @@ namespace EvbeVik
 
                         command.Parameters[0].Value = fromDT.Date.ToString(YYYYMMDD_STR);
                         command.Parameters[1].Value = toDT.AddDays(1.0).Date.ToString(YYYYMMDD_STR);
-                        int powerVal = 0;
+                        long powerVal = 0;
                         int count = 0;
                         using (SQLiteDataReader reader = command.ExecuteReader())
                         {
@@ -1478,13 +1482,17 @@ namespace EvbeVik
                             }
                             else
                             {
-                                powerVal = Convert.ToInt32(reader[powervalOrPowervalsum].ToString());
+                                powerVal = Convert.ToInt64(reader[powervalOrPowervalsum].ToString());
                                 count = Convert.ToInt32(reader[countOrCountOfPowerval].ToString());
                             }
                         }
                         // One missing ten-minute slot anywhere in the range is enough to make the
                         // whole sum INVALID_TREND_SUM_VAL.
                         if (count != expectCount)
+                        {
+                            return INVALID_TREND_SUM_VAL;
+                        }
+                        if (powerVal >= INVALID_TREND_SUM_VAL)
                         {
                             return INVALID_TREND_SUM_VAL;
                         }
