@@ -378,9 +378,10 @@ namespace NORDERIX.MILCOSUserControlLibrary
         /// <returns>angle</returns>
         private int CalcEndPointDegree()
         {
-            // Always scales by 100, not MaxValue: 50 gives floor(180) - 180 = 0, which is half the
-            // ring starting from StartAngle -180.
-            return (int)Math.Floor((Value / MAX_VALUE_DEFAULT) * 360) - 180;
+            // Scales by MaxValue, or by the default 100 before the constructor sets it: 50 of 100
+            // gives floor(180) - 180 = 0, which is half the ring starting from StartAngle -180.
+            double max = MaxValue > 0 ? MaxValue : MAX_VALUE_DEFAULT;
+            return (int)Math.Floor((Value / max) * 360) - 180;
         }
 
 
