@@ -45,7 +45,7 @@ namespace EvbeVik
             if (MainWindow.IsIRMode)
             {
                 // IR接続時は通常は非表示
-                gridBtnTrend.Visibility = Visibility.Hidden;
+                gridBtnTrend.Visibility = Visibility.Collapsed;
 
                 // 赤外線投受光器対応時のみ、表示列数を合わせる
                 gridControl.Columns -= 1;

@@ -43,7 +43,7 @@ namespace EvbeVik
 
 				if (MainWindow.IsIRMode)
 				{
-					gridBtnTrend.Visibility = Visibility.Hidden;
+					gridBtnTrend.Visibility = Visibility.Collapsed;
 					// One column fewer so the three remaining buttons fill the row instead of
 					// leaving an empty slot.
 					gridControl.Columns -= 1;
