@@ -379,20 +379,11 @@ namespace EvbeVik
             // Fades the white mask from opaque to clear over 1 s to reveal the splash.
             this.BeginStoryboard(sb);
 
-            const int sleepTime = 100;  //ミリ秒
-            const int timeOutTime = 5000;   //タイムアウト
-            int count = 0;
-
-            // This polls on the UI thread, so the page does not respond while it waits. After 51
-            // sleeps of 100 ms (about 5.1 s) it gives up and does not start a new check.
-            while (_backgroundWorker.IsBusy)
+            // If a previous check is still running, no new one is started, because RunWorkerAsync
+            // throws while the worker is busy.
+            if (_backgroundWorker.IsBusy)
             {
-                System.Threading.Thread.Sleep(sleepTime);
-                if (count > (timeOutTime / sleepTime))
-                {
-                    return;
-                }
-                count++;
+                return;
             }
             _backgroundWorker.RunWorkerAsync();     //バックグラウンド処理
         }
