@@ -1772,6 +1772,12 @@ namespace EvbeVik
                         lastFlag = false;
                     }
                     MainWindow.lcirObj.MonitorContactMode(ref isCombination, ref mode, ref isLogicNegative, ref ventilatorDelayTime, controllerNo, 1, lastFlag);
+                    if (isCombination && lastFlag)
+                    {
+                        // In combined mode contact 2 is not read, so contact 1 is read once more
+                        // with false to close the IR batch.
+                        MainWindow.lcirObj.MonitorContactMode(ref isCombination, ref mode, ref isLogicNegative, ref ventilatorDelayTime, controllerNo, 1, false);
+                    }
                 }
                 else
                 {
