@@ -339,14 +339,14 @@ namespace NORDERIX.MILCOSUserControlLibrary
 
             // 画面の中心からみた移動先のベクトル
             var baseX = newPoint.X - actualWidth / 2d;
-            // Despite its name, baseY is the angle in radians, from -π to π, of the new point as
-            // seen from the control centre; the direction of motion is compared with the
-            // half-plane that starts at this angle.
-            var baseY = Math.Atan2(newPoint.Y - actualHeight / 2d, baseX);
+            // radialAngle is the angle in radians, from -π to π, of the new point as seen from the
+            // control centre; the direction of motion is compared with the half-plane that starts
+            // at this angle.
+            var radialAngle = Math.Atan2(newPoint.Y - actualHeight / 2d, baseX);
             // Moving clockwise in screen coordinates (Y down) means a movement angle between the
-            // radial angle and that angle plus π; for a point at the right edge (baseY 0),
+            // radial angle and that angle plus π; for a point at the right edge (radialAngle 0),
             // downward motion (π/2) counts as up.
-            var endPointDegree = baseY + Math.PI;
+            var endPointDegree = radialAngle + Math.PI;
             var startPointDegree = -Math.PI;
             if (endPointDegree > Math.PI)
             {
@@ -354,9 +354,9 @@ namespace NORDERIX.MILCOSUserControlLibrary
                 startPointDegree = endPointDegree - 2 * Math.PI;
             }
 
-            // When baseY + π exceeds π, the clockwise range wraps past π back to -π, so the second
-            // test catches the wrapped part.
-            if (newVector >= baseY && newVector < endPointDegree)
+            // When radialAngle + π exceeds π, the clockwise range wraps past π back to -π, so the
+            // second test catches the wrapped part.
+            if (newVector >= radialAngle && newVector < endPointDegree)
             {
                 delta = 1;
             }
