@@ -150,7 +150,7 @@ namespace NORDERIX.MILCOSComm
         ///         <item>「False」：接続していない/接続失敗</item>
         ///     </list>
         /// </returns>
-        /// <exception cref="MILCOSCommException">komDataLayerオブジェクトが生成されていない場合に発生する。</exception>
+        /// <exception cref="MILCOSCommException">serialCommObjオブジェクトが生成されていない場合に発生する。</exception>
         /// <exception cref="System.ArgumentException">timeoutValが負数の場合に発生する。</exception>
         public bool TryConnect(int timeoutVal, string testPortName)
         {
@@ -192,7 +192,7 @@ namespace NORDERIX.MILCOSComm
         /// 送出トータル平均時間の最小間隔を指定された値で更新する
         /// </summary>
         /// <param name="minimumIntervalVal">送出の最小間隔[ms]</param>
-        /// <exception cref="MILCOSCommException">komDataLayerオブジェクトが生成されていない場合に発生する。</exception>
+        /// <exception cref="MILCOSCommException">serialCommObjオブジェクトが生成されていない場合に発生する。</exception>
         /// <exception cref="System.ArgumentException">minimumIntervalValが負数の場合に発生する。</exception>
         public void SetSendMinimumIntervalVal(int minimumIntervalVal)
         {
@@ -212,7 +212,7 @@ namespace NORDERIX.MILCOSComm
         /// 送出トータル平均時間の最小間隔の現在値を返す
         /// </summary>
         /// <param name="minimumIntervalVal">送出トータル平均時間の最小間隔[ms]</param>
-        /// <exception cref="MILCOSCommException">komDataLayerオブジェクトが生成されていない場合に発生する。</exception>
+        /// <exception cref="MILCOSCommException">serialCommObjオブジェクトが生成されていない場合に発生する。</exception>
         public void GetSendMinimumIntervalVal(out int minimumIntervalVal)
         {
             if (serialCommObj == null)
@@ -228,7 +228,7 @@ namespace NORDERIX.MILCOSComm
         /// </summary>
         /// <param name="writeTimeOutVal">送信したデータ書き込みのタイムアウト時間[ms]</param>
         /// <param name="readTimeOutVal">データ読み込みのタイムアウト時間[ms]</param>
-        /// <exception cref="MILCOSCommException">komDataLayerオブジェクトが生成されていない場合に発生する。</exception>
+        /// <exception cref="MILCOSCommException">serialCommObjオブジェクトが生成されていない場合に発生する。</exception>
         /// <exception cref="System.ArgumentException">writeTimeOutValが無限大時間を表す-1未満の負数の場合に発生する。</exception>
         /// <exception cref="System.ArgumentException">readTimeOutValが無限大時間を表す-1未満の負数の場合に発生する。</exception>
         public override void SetTimeOutVal(int writeTimeOutVal, int readTimeOutVal)
@@ -256,7 +256,7 @@ namespace NORDERIX.MILCOSComm
         /// </summary>
         /// <param name="writeTimeOutVal">送信したデータ書き込みのタイムアウト時間[ms]</param>
         /// <param name="readTimeOutVal">データ読み込みのタイムアウト時間[ms]</param>
-        /// <exception cref="MILCOSCommException">komDataLayerオブジェクトが生成されていない場合に発生する。</exception>
+        /// <exception cref="MILCOSCommException">serialCommObjオブジェクトが生成されていない場合に発生する。</exception>
         public override void GetTimeOutVal(out int writeTimeOutVal, out int readTimeOutVal)
         {
             if (serialCommObj == null)
@@ -272,7 +272,7 @@ namespace NORDERIX.MILCOSComm
         /// </summary>
         /// <param name="portName">新規に変更するポート名</param>
         /// <exception cref="System.ArgumentException">portNameがnull、または、empty文字列の場合に発生する。</exception>
-        /// <exception cref="MILCOSCommException">komDataLayerオブジェクトが生成されていない場合に発生する。</exception>
+        /// <exception cref="MILCOSCommException">serialCommObjオブジェクトが生成されていない場合に発生する。</exception>
         /// <exception cref="MILCOSCommException">SerialPortオブジェクト生成に失敗した場合に発生する。</exception>
         public void SetPortName(String portName)
         {
@@ -301,7 +301,7 @@ namespace NORDERIX.MILCOSComm
         /// Com名を取得する
         /// </summary>
         /// <param name="portName">現在のポート名</param>
-        /// <exception cref="MILCOSCommException">komDataLayerオブジェクトが生成されていない場合に発生する。</exception>
+        /// <exception cref="MILCOSCommException">serialCommObjオブジェクトが生成されていない場合に発生する。</exception>
         public void GetPortName(out String portName)
         {
             if (serialCommObj == null)
@@ -332,7 +332,7 @@ namespace NORDERIX.MILCOSComm
         /// </summary>
         /// <param name="byteArray">書き込み対象のbyte型配列</param>
         /// <param name="isBeepOff">「True」：コントローラがビープしない</param>
-        /// <exception cref="MILCOSCommException">komDataLayerオブジェクトが生成されていない場合に発生する。</exception>
+        /// <exception cref="MILCOSCommException">serialCommObjオブジェクトが生成されていない場合に発生する。</exception>
         private void OrderCommon(byte[] byteArray, bool isBeepOff)
         {
             if (serialCommObj == null)
