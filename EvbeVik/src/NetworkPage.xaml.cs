@@ -491,7 +491,7 @@ namespace EvbeVik
             // 表示更新
             networkInfo.IPAddr2 = netAddr;
             // 接続可能なホストアドレスを探索
-            byte tmpHostAddr = tbGetConnectableHostAddr(hostAddr, networkAddrStr, worker);
+            byte tmpHostAddr = GetConnectableHostAddr(hostAddr, networkAddrStr, worker);
             // 中止した場合
             if (worker.CancellationPending)
             {
@@ -588,7 +588,7 @@ namespace EvbeVik
         /// <param name="networkAddrStr">ネットワーク部分アドレス</param>
         /// <param name="worker">処理を実行しているスレッド／スレッドを中断するため</param>
         /// <returns></returns>
-        private byte tbGetConnectableHostAddr(byte localHostAddr, string networkAddrStr,
+        private byte GetConnectableHostAddr(byte localHostAddr, string networkAddrStr,
             BackgroundWorker worker)
         {
             // Returns the found host in single mode, or 255 if none answered. In all-address mode
