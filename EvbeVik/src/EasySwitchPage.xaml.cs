@@ -507,22 +507,22 @@ namespace EvbeVik
                 return;
             }
 
-            bool asynchronous = false;
-            bool effectMix = false;
+            bool isWithFade = false;
+            bool isGroup = false;
 
             try
             {
 
                 if (MainWindow.IsIRMode == true)//DDRの場合
                 {
-                    MainWindow.lcirObj.ExecScene((NORDERIX.MILCOSComm.LightingControl.SCENE_ID)sceneId, asynchronous, CGI.SelectedControllerNo, CGI.SelectedGroupNo, effectMix, false);
+                    MainWindow.lcirObj.ExecScene((NORDERIX.MILCOSComm.LightingControl.SCENE_ID)sceneId, isWithFade, CGI.SelectedControllerNo, CGI.SelectedGroupNo, isGroup, false);
                 }
                 else//SSRの場合
                 {
                     // Each serial command first reopens the persistent connection if it has
                     // closed. The infrared path has no such step.
                     Utility.IfPersistentConnectionIsClosedThenOpen();
-                    MainWindow.lcObj.ExecScene((NORDERIX.MILCOSComm.LightingControl.SCENE_ID)sceneId, asynchronous, CGI.SelectedControllerNo, CGI.SelectedGroupNo, effectMix);
+                    MainWindow.lcObj.ExecScene((NORDERIX.MILCOSComm.LightingControl.SCENE_ID)sceneId, isWithFade, CGI.SelectedControllerNo, CGI.SelectedGroupNo, isGroup);
                 }
             }
             catch (Exception ex)
@@ -577,19 +577,19 @@ namespace EvbeVik
                 return;
             }
 
-            bool asynchronous = false;
-            bool effectMix = false;
+            bool isWithFade = false;
+            bool isGroup = false;
 
             try
             {
                 if (MainWindow.IsIRMode == true)//DDRの場合
                 {
-                    MainWindow.lcirObj.OrderOnOff(turnOn, asynchronous, CGI.SelectedControllerNo, CGI.SelectedGroupNo, effectMix, false);
+                    MainWindow.lcirObj.OrderOnOff(turnOn, isWithFade, CGI.SelectedControllerNo, CGI.SelectedGroupNo, isGroup, false);
                 }
                 else//SSRの場合
                 {
                     Utility.IfPersistentConnectionIsClosedThenOpen();
-                    MainWindow.lcObj.OrderOnOff(turnOn, asynchronous, CGI.SelectedControllerNo, CGI.SelectedGroupNo, effectMix);
+                    MainWindow.lcObj.OrderOnOff(turnOn, isWithFade, CGI.SelectedControllerNo, CGI.SelectedGroupNo, isGroup);
                 }
             }
             catch (Exception ex)
@@ -629,17 +629,17 @@ namespace EvbeVik
             // same index RecvSettings reads back with MonitorCurrentDimmer.
             byte dimmer1Half = 200;
             byte targetIndex = 1;
-            bool effectMix = false;
+            bool isGroup = false;
             try
             {
                 if (MainWindow.IsIRMode == true)//DDRの場合
                 {
-                    MainWindow.lcirObj.OrderCurrentDimmer(dimmer1Half, CGI.SelectedControllerNo, targetIndex, CGI.SelectedGroupNo, effectMix, false);
+                    MainWindow.lcirObj.OrderCurrentDimmer(dimmer1Half, CGI.SelectedControllerNo, targetIndex, CGI.SelectedGroupNo, isGroup, false);
                 }
                 else//SSRの場合
                 {
                     Utility.IfPersistentConnectionIsClosedThenOpen();
-                    MainWindow.lcObj.OrderCurrentDimmer(dimmer1Half, CGI.SelectedControllerNo, targetIndex, CGI.SelectedGroupNo, effectMix);
+                    MainWindow.lcObj.OrderCurrentDimmer(dimmer1Half, CGI.SelectedControllerNo, targetIndex, CGI.SelectedGroupNo, isGroup);
                 }
             }
             catch (Exception ex)
