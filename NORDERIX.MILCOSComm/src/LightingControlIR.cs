@@ -2545,10 +2545,10 @@ namespace NORDERIX.MILCOSComm
             {
                 // The first half of the system ID is always requested with the beep suppressed,
                 // whatever the caller passed. Only the second request uses the caller's isBeepOff.
-                bool isDebug = true;
+                bool isFirstRequestBeepOff = true;
                 byte[] postStr = CommandBuilder.CreateEnableCommand(false);
-                byte[] controlCode = FrameCodec.BuildRequest(0, 0, postStr, false, isDebug);
-                byte[] recvByte = FrameCodec.ExtractPayload(serialCommObj.CheckSendAndRecv(controlCode, isDebug, false));
+                byte[] controlCode = FrameCodec.BuildRequest(0, 0, postStr, false, isFirstRequestBeepOff);
+                byte[] recvByte = FrameCodec.ExtractPayload(serialCommObj.CheckSendAndRecv(controlCode, isFirstRequestBeepOff, false));
                 bool IsSystemIDNormal = false;
                 // The first reply must report the flag as false and the second as true. Each reply
                 // carries two bytes, so IDs 1-2 come from the first reply and IDs 3-4 from the
