@@ -229,8 +229,8 @@ namespace EvbeVik
                 {
                     byte[] ipv4bytes = addr.GetAddressBytes();
 
-                    if (ipv4bytes[0] == 127) { continue; }
-                    if (CommonDef.isDemoModeFlag || (ipv4bytes[0] == 192 && ipv4bytes[1] == 168)) //対象ネットワークの場合
+                    if (ipv4bytes[0] == LOOPBACK_ADDR_FIRST_BYTE) { continue; }
+                    if (CommonDef.isDemoModeFlag || (ipv4bytes[0] == CLASS_C_ADDR_FIRST_BYTE && ipv4bytes[1] == CLASS_C_ADDR_SECOND_BYTE)) //対象ネットワークの場合
                     {
                         networkAddr = ipv4bytes[2];
                         localHostAddr = ipv4bytes[3];
