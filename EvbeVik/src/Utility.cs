@@ -955,7 +955,7 @@ namespace EvbeVik
                 if (string.IsNullOrEmpty(portName)) { return false; }
 
                 MainWindow.lcirObj.SetPortName(portName);
-                ((LightingControl)MainWindow.lcirObj).Open();
+                MainWindow.lcirObj.Open();
 
                 GetConfig();
                 return true;
