@@ -111,8 +111,8 @@ namespace EvbeVik
 
             try
             {
-                LightingControl.SCENE_ID currentSceneId = (LightingControl.SCENE_ID)255;
-                LightingControl.RUNNING_MODE currentMode = (LightingControl.RUNNING_MODE)255;
+                LightingControl.SCENE_ID currentSceneId = LightingControl.SCENE_ID.UNKNOWN;
+                LightingControl.RUNNING_MODE currentMode = LightingControl.RUNNING_MODE.UNKNOWN;
 
                 //現在の運転モードを取得
                 ChangeProgressVisibility(true, false);
@@ -176,7 +176,7 @@ namespace EvbeVik
                             MainWindow.lcirObj.MonitorTargetDimmer(out normalDimmer,
                                                                                         out normalTargetIlluminance,
                                                                                         out isNormalIsIllumSensorOn,
-                                                                                        (LightingControl.SCENE_ID)(byte)0,
+                                                                                        LightingControl.SCENE_ID.NORMAL,
                                                                                         CGI.SelectedControllerNo,
                                                                                         true);
                         else
@@ -186,7 +186,7 @@ namespace EvbeVik
                             MainWindow.lcObj.MonitorTargetDimmer(out normalDimmer,
                                                                                         out normalTargetIlluminance,
                                                                                         out isNormalIsIllumSensorOn,
-                                                                                        (LightingControl.SCENE_ID)(byte)0,
+                                                                                        LightingControl.SCENE_ID.NORMAL,
                                                                                         CGI.SelectedControllerNo);
                         }
                         ChangeProgressVisibility(false, false);
@@ -246,7 +246,7 @@ namespace EvbeVik
                                 MainWindow.lcirObj.MonitorTargetDimmer(out sceneDimmer,
                                                                                         out sceneTargetIlluminance,
                                                                                         out isSceneIsIllumSensorOn,
-                                                                                        (LightingControl.SCENE_ID)(byte)sceneNo,
+                                                                                        (LightingControl.SCENE_ID)sceneNo,
                                                                                         CGI.SelectedControllerNo, 
                                                                                         isSceneTargetEnd);
                             else
@@ -256,7 +256,7 @@ namespace EvbeVik
                                 MainWindow.lcObj.MonitorTargetDimmer(out sceneDimmer,
                                                                                         out sceneTargetIlluminance,
                                                                                         out isSceneIsIllumSensorOn,
-                                                                                        (LightingControl.SCENE_ID)(byte)sceneNo,
+                                                                                        (LightingControl.SCENE_ID)sceneNo,
                                                                                         CGI.SelectedControllerNo);
                             }
                             ChangeProgressVisibility(false, false);
@@ -292,7 +292,7 @@ namespace EvbeVik
                                 MainWindow.lcirObj.MonitorTargetDimmer(out scheduleDimmer,
                                                                                         out scheduleTargetIlluminance,
                                                                                         out isScheduleIsIllumSensorOn,
-                                                                                        (LightingControl.SCENE_ID)(byte)sceneNo,
+                                                                                        (LightingControl.SCENE_ID)sceneNo,
                                                                                         CGI.SelectedControllerNo, 
                                                                                         isScheduleTargetEnd);
                             else
@@ -302,7 +302,7 @@ namespace EvbeVik
                                 MainWindow.lcObj.MonitorTargetDimmer(out scheduleDimmer,
                                                                                         out scheduleTargetIlluminance,
                                                                                         out isScheduleIsIllumSensorOn,
-                                                                                        (LightingControl.SCENE_ID)(byte)sceneNo,
+                                                                                        (LightingControl.SCENE_ID)sceneNo,
                                                                                         CGI.SelectedControllerNo);
                             }
                             ChangeProgressVisibility(false, false);

@@ -264,11 +264,11 @@ namespace EvbeVik
                 bool isTimeValid;
                 this.ChangeProgressVisibility(true, true);
                 if (MainWindow.IsIRMode)
-                    MainWindow.lcirObj.MonitorTargetDimmer(out value1Half, out value2Half, out isTimeValid, (NORDERIX.MILCOSComm.LightingControl.SCENE_ID)(int)sceneId, CGI.SelectedControllerNo, true);
+                    MainWindow.lcirObj.MonitorTargetDimmer(out value1Half, out value2Half, out isTimeValid, (NORDERIX.MILCOSComm.LightingControl.SCENE_ID)sceneId, CGI.SelectedControllerNo, true);
                 else
                 {
                     Utility.IfPersistentConnectionIsClosedThenOpen();
-                    MainWindow.lcObj.MonitorTargetDimmer(out value1Half, out value2Half, out isTimeValid, (NORDERIX.MILCOSComm.LightingControl.SCENE_ID)(int)sceneId, CGI.SelectedControllerNo);
+                    MainWindow.lcObj.MonitorTargetDimmer(out value1Half, out value2Half, out isTimeValid, (NORDERIX.MILCOSComm.LightingControl.SCENE_ID)sceneId, CGI.SelectedControllerNo);
                 }
                 this.ChangeProgressVisibility(false, false);
 

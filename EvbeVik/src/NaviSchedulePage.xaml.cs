@@ -830,7 +830,7 @@ namespace EvbeVik
             }   //for
 
             LightingControl.SCENE_ID sceneId
-                    = (LightingControl.SCENE_ID)(byte)comboSceneIndex;
+                    = (LightingControl.SCENE_ID)comboSceneIndex;
 
             // Inverse of the mapping in DisplayScheduleInfo. Standard index 2 stores SCENE_3;
             // model-case index 2 stores SCENE_2.

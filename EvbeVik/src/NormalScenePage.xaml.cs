@@ -93,7 +93,7 @@ namespace EvbeVik
             if (CommonDef.isDemoModeFlag)
             {
                 ChangeLblScene(sender);
-                CGI.GetControllerInfo().CurrentInfo.CurrentSceneId = (NORDERIX.MILCOSComm.LightingControl.SCENE_ID)0;
+                CGI.GetControllerInfo().CurrentInfo.CurrentSceneId = NORDERIX.MILCOSComm.LightingControl.SCENE_ID.NORMAL;
                 return;
             }
 
@@ -141,7 +141,7 @@ namespace EvbeVik
             {
                 lblTitle.Content = EvbeVik.Properties.Resources.OFF_TEXT_B;
                 // Switching off also records scene id 0, the same value that btnScene0 records.
-                CGI.GetControllerInfo().CurrentInfo.CurrentSceneId = (NORDERIX.MILCOSComm.LightingControl.SCENE_ID)0;
+                CGI.GetControllerInfo().CurrentInfo.CurrentSceneId = NORDERIX.MILCOSComm.LightingControl.SCENE_ID.NORMAL;
                 return;
             }
             try
@@ -204,7 +204,7 @@ namespace EvbeVik
                 if (MainWindow.IsIRMode)
                 {
                     MainWindow.lcirObj.ExecScene(
-                        (NORDERIX.MILCOSComm.LightingControl.SCENE_ID)(int)i,// シーン番号
+                        (NORDERIX.MILCOSComm.LightingControl.SCENE_ID)i,// シーン番号
                         isWithFade, // Fade ON/OFF
                         CGI.SelectedControllerNo, // 対象コントローラ番号
                         CGI.SelectedGroupNo, // 対象グループ番号
@@ -215,7 +215,7 @@ namespace EvbeVik
                 {
                     Utility.IfPersistentConnectionIsClosedThenOpen();
                     MainWindow.lcObj.ExecScene(
-                        (NORDERIX.MILCOSComm.LightingControl.SCENE_ID)(int)i,// シーン番号
+                        (NORDERIX.MILCOSComm.LightingControl.SCENE_ID)i,// シーン番号
                         isWithFade, // Fade ON/OFF
                         CGI.SelectedControllerNo, // 対象コントローラ番号
                         CGI.SelectedGroupNo, // 対象グループ番号

@@ -106,7 +106,7 @@ namespace EvbeVik
                     {
                         WeekSchedule a_WeekSchedule = new WeekSchedule()
                         {
-                            DayOfWeek = (DAY_OF_WEEK_ID)(byte)i,
+                            DayOfWeek = (DAY_OF_WEEK_ID)i,
                             ScheduleId = SCHEDULE_ID.SCHEDULE_1, // 初期値はSchedule 1
                         };
 
@@ -161,7 +161,7 @@ namespace EvbeVik
                     {
                         WeekSchedule a_WeekSchedule = new WeekSchedule()
                         {
-                            DayOfWeek = (DAY_OF_WEEK_ID)(byte)i,
+                            DayOfWeek = (DAY_OF_WEEK_ID)i,
                             ScheduleId = SCHEDULE_ID.SCHEDULE_1, // 初期値はSchedule 1
                         };
 
