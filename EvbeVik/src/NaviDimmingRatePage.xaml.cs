@@ -162,7 +162,7 @@ namespace EvbeVik
                     // Only an ID of four zero bytes counts as the initial value. The array is
                     // prefilled with 0xFF, so a buffer the receive leaves untouched is not taken
                     // for the initial ID.
-                    for (int i = 0; i < 4; ++i)
+                    for (int i = 0; i < RULE_ID.SYSTEM_ID_SIZE; ++i)
                     {
                         if (controllerSystemID[i] != 0)
                         {

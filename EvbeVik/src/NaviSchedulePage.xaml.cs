@@ -136,7 +136,7 @@ namespace EvbeVik
                     isSystemIDInitialValue = true;
                     // The ID counts as unset only when all four bytes read back are 0x00. In that
                     // case the run stops before any scene is sent.
-                    for (int i = 0; i < 4; i++)
+                    for (int i = 0; i < RULE_ID.SYSTEM_ID_SIZE; i++)
                     {
                         if (controllerSystemID[i] != 0x00)
                         {

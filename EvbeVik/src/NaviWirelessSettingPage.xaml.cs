@@ -163,7 +163,7 @@ namespace EvbeVik
                     bool isSystemIDFlag = true;
                     // Any non-zero byte ends the scan. Example: 00 00 00 00 counts as failure,
                     // while 00 00 01 00 passes.
-                    for (int i = 0; i < 4; i++)
+                    for (int i = 0; i < RULE_ID.SYSTEM_ID_SIZE; i++)
                     {
                         if (controllerSystemID[i] != 0x00)
                         {
