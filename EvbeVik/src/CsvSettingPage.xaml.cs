@@ -296,12 +296,11 @@ namespace EvbeVik
 		{
 			CheckBox cb = sender as CheckBox;
 			if (cb == null) return;
-			CheckBox[] cbs = cbControllers as CheckBox[];
 			if (cb.IsChecked.HasValue)
 			{
 				if (cb.IsChecked.Value)
 				{
-					foreach(CheckBox c in cbs)
+					foreach(CheckBox c in cbControllers)
 					{
 						c.IsChecked = true;
 					}

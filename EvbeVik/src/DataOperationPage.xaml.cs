@@ -751,8 +751,7 @@ namespace EvbeVik
 
 		private void CopyScheduleInfo(ControllerInfo srcControllerInfo, ControllerInfo dstControllerInfo)
 		{
-			ScheduleInfo sInfo = srcControllerInfo.ScheduleInfo.GetClone();
-			dstControllerInfo.ScheduleInfo = sInfo;
+			dstControllerInfo.ScheduleInfo = srcControllerInfo.ScheduleInfo.GetClone();
 		}
 
 		private void CopySceneInfo(ControllerInfo srcControllerInfo, ControllerInfo dstControllerInfo)
@@ -762,8 +761,7 @@ namespace EvbeVik
 			int cnt = Math.Min(srcControllerInfo.SceneInfos.Count, dstControllerInfo.SceneInfos.Count);
 			for (int sceneNo = 0; sceneNo < cnt; sceneNo++)
 			{
-				SceneInfo sInfo = srcControllerInfo.SceneInfos[sceneNo].GetClone();
-				dstControllerInfo.SceneInfos[sceneNo] = sInfo;
+				dstControllerInfo.SceneInfos[sceneNo] = srcControllerInfo.SceneInfos[sceneNo].GetClone();
 			}
 		}
 
@@ -811,8 +809,7 @@ namespace EvbeVik
 
 		private void CopyCommunicationInfo(ControllerInfo srcControllerInfo, ControllerInfo dstControllerInfo)
 		{
-			CommunicationInfo cInfo = srcControllerInfo.CommunicationInfo.GetClone();
-			dstControllerInfo.CommunicationInfo = cInfo;
+			dstControllerInfo.CommunicationInfo = srcControllerInfo.CommunicationInfo.GetClone();
 		}
 
 		#endregion

@@ -812,9 +812,7 @@ namespace EvbeVik
                 return null;
             }
 
-            Version ver = new Version((int)ovi.dwMajorVersion, (int)ovi.dwMinorVersion);
-
-            return ver;
+            return new Version((int)ovi.dwMajorVersion, (int)ovi.dwMinorVersion);
         }
 
         //Desc: IRシナリオ保存用 シナリオ名取得メソッド

@@ -62,8 +62,7 @@ namespace NORDERIX.MILCOSUserControlLibrary
         /// </summary>
         private void RaiseCheckedEvent()
         {
-            RoutedEventArgs newChecked = new RoutedEventArgs(CheckedEvent);
-            this.RaiseEvent(newChecked);
+            this.RaiseEvent(new RoutedEventArgs(CheckedEvent));
         }
 
         /// <summary>
@@ -71,8 +70,7 @@ namespace NORDERIX.MILCOSUserControlLibrary
         /// </summary>
         private void RaiseUncheckedEvent()
         {
-            RoutedEventArgs newChecked = new RoutedEventArgs(UncheckedEvent);
-            this.RaiseEvent(newChecked);
+            this.RaiseEvent(new RoutedEventArgs(UncheckedEvent));
         }
 
         /// <summary>
