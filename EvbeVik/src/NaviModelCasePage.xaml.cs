@@ -75,7 +75,7 @@ namespace EvbeVik
 
                 // One entry per preset button, numbered 0 to 6 to match tbModelCase0 to
                 // tbModelCase6.
-                for (byte i = 0; i < 7; i++)
+                for (byte i = 0; i < CommonDef.MODEL_CASE_NUM; i++)
                 {
                     var info = new ModelCaseInfo(i);
                     modelCaseInfos.Add(info);

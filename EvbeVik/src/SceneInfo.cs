@@ -354,7 +354,7 @@ namespace EvbeVik
         public string FadeInTimeMinute
         {
             get { return SecondToMinuteString(FadeInTime); }
-            set { FadeInTime = (ushort)(ushort.Parse(value) * 60); }
+            set { FadeInTime = (ushort)(ushort.Parse(value) * CommonDef.SECONDS_PER_MINUTE); }
         }
 
         /// <summary>
@@ -372,7 +372,7 @@ namespace EvbeVik
         public string FadeOutTimeMinute
         {
             get { return SecondToMinuteString(FadeOutTime); }
-            set { FadeOutTime = (ushort)(ushort.Parse(value) * 60); }
+            set { FadeOutTime = (ushort)(ushort.Parse(value) * CommonDef.SECONDS_PER_MINUTE); }
         }
 
         /// <summary>
@@ -415,7 +415,7 @@ namespace EvbeVik
             {
                 return fadeTime;
             }
-            return (ushort)((fadeTime - CommonDef.FADE_INOUT_SECOND_LOCAL_MAX + CommonDef.FADE_INOUT_MINUTE_LOCAL_MIN) * 60);
+            return (ushort)((fadeTime - CommonDef.FADE_INOUT_SECOND_LOCAL_MAX + CommonDef.FADE_INOUT_MINUTE_LOCAL_MIN) * CommonDef.SECONDS_PER_MINUTE);
         }
 
         /// <summary>
@@ -428,7 +428,7 @@ namespace EvbeVik
             {
                 return (byte)second;
             }
-            return (byte)(second / 60 - CommonDef.FADE_INOUT_MINUTE_LOCAL_MIN + CommonDef.FADE_INOUT_SECOND_LOCAL_MAX);
+            return (byte)(second / CommonDef.SECONDS_PER_MINUTE - CommonDef.FADE_INOUT_MINUTE_LOCAL_MIN + CommonDef.FADE_INOUT_SECOND_LOCAL_MAX);
         }
 
         /// <summary>
@@ -436,7 +436,7 @@ namespace EvbeVik
         /// </summary>
         static string SecondToMinuteString(ushort second)
         {
-            return ((second % 60) == 0) ? (second / 60).ToString() : "--";
+            return ((second % CommonDef.SECONDS_PER_MINUTE) == 0) ? (second / CommonDef.SECONDS_PER_MINUTE).ToString() : "--";
         }
         #endregion
 

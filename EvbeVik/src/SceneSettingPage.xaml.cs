@@ -616,9 +616,9 @@ namespace EvbeVik
                 }
                 // Whole minutes convert exactly: 300 s shows as 5. A value such as 90 s has no
                 // whole-minute form and shows "--".
-                if (((iVal % 60) == 0))
+                if (((iVal % CommonDef.SECONDS_PER_MINUTE) == 0))
                 {
-                    tbFadeInMinute.Text = (iVal / 60).ToString();
+                    tbFadeInMinute.Text = (iVal / CommonDef.SECONDS_PER_MINUTE).ToString();
                 }
                 else
                 {
@@ -657,7 +657,7 @@ namespace EvbeVik
                     }
                     // Minutes become seconds: 5 becomes 300. ushort multiplication is done in int,
                     // so the largest allowed 78 gives 4680 without overflow.
-                    tbFadeIn.Text = (iVal * 60).ToString();
+                    tbFadeIn.Text = (iVal * CommonDef.SECONDS_PER_MINUTE).ToString();
                 }
             }
         }

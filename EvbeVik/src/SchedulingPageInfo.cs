@@ -102,7 +102,7 @@ namespace EvbeVik
                 {
                     // Seven entries, with DayOfWeek taken from the index 0 to 6, so list position
                     // and DAY_OF_WEEK_ID value agree.
-                    for (int i = 0; i < 7; i++)
+                    for (int i = 0; i < CommonDef.DAYS_PER_WEEK; i++)
                     {
                         WeekSchedule a_WeekSchedule = new WeekSchedule()
                         {
@@ -148,7 +148,7 @@ namespace EvbeVik
                 a_ScheduleInfo.WeekSchedules.Clear();
                 // A week list that is null or not exactly seven long is not copied; the clone gets
                 // seven default days instead, so a clone always has seven entries.
-                if (this.WeekSchedules != null && this.WeekSchedules.Count == 7)
+                if (this.WeekSchedules != null && this.WeekSchedules.Count == CommonDef.DAYS_PER_WEEK)
                 {
                     foreach (WeekSchedule v_WeekSchedule in this.WeekSchedules)
                     {
@@ -157,7 +157,7 @@ namespace EvbeVik
                 }
                 else
                 {
-                    for (int i = 0; i < 7; i++)
+                    for (int i = 0; i < CommonDef.DAYS_PER_WEEK; i++)
                     {
                         WeekSchedule a_WeekSchedule = new WeekSchedule()
                         {

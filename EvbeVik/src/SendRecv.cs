@@ -2765,7 +2765,7 @@ namespace EvbeVik
             try
             {
                 // WeekSchedules must hold seven entries. Each one is sent with its own DayOfWeek.
-                for (int weekScheduleCnt = 0; weekScheduleCnt < 7; weekScheduleCnt++)
+                for (int weekScheduleCnt = 0; weekScheduleCnt < CommonDef.DAYS_PER_WEEK; weekScheduleCnt++)
                 {
                     WeekSchedule weekSchedule = scheduleInfo.WeekSchedules[weekScheduleCnt];
                     if (MainWindow.IsIRMode == true)
@@ -2819,7 +2819,7 @@ namespace EvbeVik
             {
                 // Index 0 to 6 is cast directly to DAY_OF_WEEK_ID, so this loop counts days in
                 // that enum's order.
-                for (int weekScheduleCnt = 0; weekScheduleCnt < 7; weekScheduleCnt++)
+                for (int weekScheduleCnt = 0; weekScheduleCnt < CommonDef.DAYS_PER_WEEK; weekScheduleCnt++)
                 {
                     LightingControl.SCHEDULE_ID scheduleId = LightingControl.SCHEDULE_ID.SCHEDULE_1;   // Call setting
                     if (MainWindow.IsIRMode == true)

@@ -33,7 +33,7 @@ namespace EvbeVik
 
             // Above LocalMax only multiples of 60 pass. For example, 150 and 240 pass, and 190
             // fails.
-            if (!ushort.TryParse(strValue, out result) || result > Max || (result > LocalMax && (result % 60 != 0)))
+            if (!ushort.TryParse(strValue, out result) || result > Max || (result > LocalMax && (result % CommonDef.SECONDS_PER_MINUTE != 0)))
             {
                 string message = string.Format(Resources.VALIDATION_FADEINOUT_TEXT, LocalMax, Max);
                 return new ValidationResult(false, message);

@@ -495,7 +495,7 @@ namespace EvbeVik
                 byte day = trendDataBulk[3]; // 時刻ありトレンドの先頭日
                 // Only a month from 1 to 12 and a day from 1 to 31 pass. The header's month and
                 // day are not used after this check.
-                if ((month == 0) || (day == 0) || (month > 12) || (day > TREND_DATA_IN_UNIT_DAY_MAX - 1))
+                if ((month == 0) || (day == 0) || (month > CommonDef.MONTHS_PER_YEAR) || (day > TREND_DATA_IN_UNIT_DAY_MAX - 1))
                 {
                     Utility.MessageBoxShow(NORDERIX.MILCOSComm.Properties.Resources.TREND_DATA_RECV_FAILURE_MESSAGE, UserMessageBox.MessageKind.ERROR);
                     return null;
@@ -534,7 +534,7 @@ namespace EvbeVik
             int year = 2000 + trendDataBulk[idx + 1];
             byte month = trendDataBulk[idx + 2];
             byte day = trendDataBulk[idx + 3];
-            if ((month == 0) || (day == 0) || (month > 12) || (day > TREND_DATA_IN_UNIT_DAY_MAX - 1))
+            if ((month == 0) || (day == 0) || (month > CommonDef.MONTHS_PER_YEAR) || (day > TREND_DATA_IN_UNIT_DAY_MAX - 1))
             {
                 Utility.MessageBoxShow(NORDERIX.MILCOSComm.Properties.Resources.TREND_DATA_RECV_FAILURE_MESSAGE, UserMessageBox.MessageKind.ERROR);
                 return false;
@@ -589,7 +589,7 @@ namespace EvbeVik
                 Utility.MessageBoxShow(NORDERIX.MILCOSComm.Properties.Resources.TREND_DATA_RECV_FAILURE_MESSAGE, UserMessageBox.MessageKind.ERROR);
                 return false;
             }
-            for (int hour = 0; hour < 24; hour++)
+            for (int hour = 0; hour < CommonDef.HOURS_PER_DAY; hour++)
             {
                 for (int minAre10 = 0; minAre10 < 6; minAre10++)
                 {

@@ -1486,7 +1486,7 @@ namespace EvbeVik
             uint powerVal = 0;
 
             // 時間方向で集約(合計)
-            for (int hour = 0; hour < 24; hour++)
+            for (int hour = 0; hour < CommonDef.HOURS_PER_DAY; hour++)
             {
                 // Records are grouped by hour only. The fetch covers one day, so every record
                 // shares the first record's date, and hours with no record get no point at all.
@@ -1594,7 +1594,7 @@ namespace EvbeVik
             uint powerVal = 0;
 
             // 月方向で集約(合計）
-            for (int month = 1; month <= 12; month++)
+            for (int month = 1; month <= CommonDef.MONTHS_PER_YEAR; month++)
             {
                 // Records are grouped by month only. The fetch range is one calendar year.
                 if (fetchedTrendDataList.Select(trendData => trendData).Any(trend => trend.dt.Month == month))
