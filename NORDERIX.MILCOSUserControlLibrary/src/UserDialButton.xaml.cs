@@ -346,21 +346,21 @@ namespace NORDERIX.MILCOSUserControlLibrary
             // Moving clockwise in screen coordinates (Y down) means a movement angle between the
             // radial angle and that angle plus π; for a point at the right edge (radialAngle 0),
             // downward motion (π/2) counts as up.
-            var endPointDegree = radialAngle + Math.PI;
-            var startPointDegree = -Math.PI;
-            if (endPointDegree > Math.PI)
+            var endPointRadian = radialAngle + Math.PI;
+            var startPointRadian = -Math.PI;
+            if (endPointRadian > Math.PI)
             {
                 // 上部弧の0時の角度にならないように、プログレスの角度が-Πから直進している形になるようにする
-                startPointDegree = endPointDegree - 2 * Math.PI;
+                startPointRadian = endPointRadian - 2 * Math.PI;
             }
 
             // When radialAngle + π exceeds π, the clockwise range wraps past π back to -π, so the
             // second test catches the wrapped part.
-            if (newVector >= radialAngle && newVector < endPointDegree)
+            if (newVector >= radialAngle && newVector < endPointRadian)
             {
                 delta = 1;
             }
-            else if (newVector < startPointDegree)
+            else if (newVector < startPointRadian)
             {
                 delta = 1;
             }
