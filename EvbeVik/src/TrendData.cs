@@ -1424,20 +1424,20 @@ namespace EvbeVik
             uint powerValSum = 0;
             try
             {
-                string atOrSum = DT_COLUMN;
+                string dtOrDateString = DT_COLUMN;
                 string powervalOrPowervalsum = SUM_POWERVAL_STR;
                 string countOrCountOfPowerval = COUNT_POWERVAL_STR;
                 string tableNameString = TIME_TREND_TABLE_NAME;
                 if (isDayTrend)
                 {
-                    atOrSum = DATE_COLUMN;
+                    dtOrDateString = DATE_COLUMN;
                     powervalOrPowervalsum = SUM_POWERVALSUM_STR;
                     countOrCountOfPowerval = SUM_COUNT_STR;
                     tableNameString = DAY_TREND_TABLE_NAME;
                 }
-                string whereSql = " WHERE " + atOrSum + " >= ? AND " + atOrSum + " < ?";
+                string whereSql = " WHERE " + dtOrDateString + " >= ? AND " + dtOrDateString + " < ?";
                 whereSql += circuitWhere;
-                whereSql += " ORDER BY " + atOrSum + ";";
+                whereSql += " ORDER BY " + dtOrDateString + ";";
                 string selectSum = "SELECT " + powervalOrPowervalsum + "," + countOrCountOfPowerval + " FROM " + tableNameString + whereSql;
                 // This is the number of rows a complete range must contain: days × 144 slots ×
                 // circuits. For example, 2024-03-05 to 2024-03-07 for one circuit needs 3 × 144 ×
@@ -1458,8 +1458,8 @@ namespace EvbeVik
                     using (SQLiteCommand command = connection.CreateCommand())
                     {
                         command.CommandText = selectSum;
-                        command.Parameters.Add(new SQLiteParameter(System.Data.DbType.String, atOrSum));
-                        command.Parameters.Add(new SQLiteParameter(System.Data.DbType.String, atOrSum));
+                        command.Parameters.Add(new SQLiteParameter(System.Data.DbType.String, dtOrDateString));
+                        command.Parameters.Add(new SQLiteParameter(System.Data.DbType.String, dtOrDateString));
                         command.Prepare();
 
                         command.Parameters[0].Value = fromDT.Date.ToString(YYYYMMDD_STR);
