@@ -11,7 +11,7 @@ namespace EvbeVik
     internal partial class PasswordSettingPage : BasePage
     {
         /// <summary>
-        /// Set in Page_Loaded from the stored value and updated by btnSet_Click when it writes one.
+        /// Set by UpdateEPWExists from the stored value, on load and after btnSet_Click writes one.
         /// It decides whether btnSet_Click asks for the old password.
         /// </summary>
         private bool isEPWExists;
@@ -60,7 +60,14 @@ namespace EvbeVik
         private void Page_Loaded(object sender, RoutedEventArgs e)
         {
             gridMessage.Visibility = Visibility.Collapsed;
+            UpdateEPWExists();
+        }
 
+        /// <summary>
+        /// Reads the stored password and shows the old-password box only when one is stored.
+        /// </summary>
+        private void UpdateEPWExists()
+        {
             // A null, empty or whitespace-only stored value counts as no password, and an empty
             // value is also what clearing writes.
             if (string.IsNullOrWhiteSpace(Utility.GetEPW()))
@@ -132,8 +139,7 @@ namespace EvbeVik
                 // Whitespace-only input counts as blank, so such a password cannot be set. When a
                 // password was stored, clearing still required the old one above.
                 Utility.SetEPW(string.Empty);
-                isEPWExists = false;
-                gridPassboxOld.Visibility = Visibility.Collapsed;
+                UpdateEPWExists();
                 tbErrorMessage.Text = "パスワードがクリアされました。";
                 gridMessage.Visibility = Visibility.Visible;
                 return;
@@ -142,8 +148,7 @@ namespace EvbeVik
             // Only the CalcSHA256Val result is stored. gridMessage shows success notices as well
             // as errors.
             Utility.SetEPW(Utility.CalcSHA256Val(newPW));
-            isEPWExists = true;
-            gridPassboxOld.Visibility = Visibility.Visible;
+            UpdateEPWExists();
             tbErrorMessage.Text = "パスワードが設定されました。";
             gridMessage.Visibility = Visibility.Visible;
 
