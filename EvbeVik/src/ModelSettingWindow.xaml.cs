@@ -138,7 +138,7 @@ namespace EvbeVik
                     patternInfo.TimeSchedules[0].Time = CommonDef.SCHEDULE_PATTERN_DT_ORIGIN + new TimeSpan(10, 0, 0);
                     patternInfo.TimeSchedules[0].SceneId = LightingControl.SCENE_ID.SCENE_5;
                     patternInfo.TimeSchedules[1].Time = CommonDef.SCHEDULE_PATTERN_DT_ORIGIN + new TimeSpan(12, 0, 0);
-                    patternInfo.TimeSchedules[1].SceneId = LightingControl.SCENE_ID.NORMAL;
+                    patternInfo.TimeSchedules[1].SceneId = LightingControl.SCENE_ID.SCENE_6;
                     patternInfo.TimeSchedules[2].Time = CommonDef.SCHEDULE_PATTERN_DT_ORIGIN + new TimeSpan(16, 0, 0);
                     patternInfo.TimeSchedules[2].SceneId = LightingControl.SCENE_ID.SCENE_5;
                     patternInfo.TimeSchedules[3].Time = CommonDef.SCHEDULE_PATTERN_DT_ORIGIN + new TimeSpan(19, 0, 0);
@@ -182,8 +182,9 @@ namespace EvbeVik
                     break;
                 // 24時間点灯設定
                 case 3:
-                    // Plans 3 and 5 produce the same timetable: one entry at 0:00 that switches to
-                    // NORMAL, and five empty slots.
+                    // One entry at 0:00 that switches to NORMAL, the automatic scene held at constant
+                    // brightness, so the lights stay on all day. Plan 5 switches to SCENE_6, which
+                    // SetSceneInfos dims to 0, so its lights stay off.
                     patternInfo.TimeSchedules[0].Time = CommonDef.SCHEDULE_PATTERN_DT_ORIGIN + new TimeSpan(0, 0, 0);
                     patternInfo.TimeSchedules[0].SceneId = LightingControl.SCENE_ID.NORMAL;
                     for (int i = 1; i < 6; i++)
@@ -195,11 +196,11 @@ namespace EvbeVik
                 // 第1夜のみ設定
                 case 4:
                     patternInfo.TimeSchedules[0].Time = CommonDef.SCHEDULE_PATTERN_DT_ORIGIN + new TimeSpan(8, 30, 0);
-                    patternInfo.TimeSchedules[0].SceneId = LightingControl.SCENE_ID.NORMAL;
+                    patternInfo.TimeSchedules[0].SceneId = LightingControl.SCENE_ID.SCENE_6;
                     patternInfo.TimeSchedules[1].Time = CommonDef.SCHEDULE_PATTERN_DT_ORIGIN + new TimeSpan(12, 00, 0);
                     patternInfo.TimeSchedules[1].SceneId = LightingControl.SCENE_ID.SCENE_1;
                     patternInfo.TimeSchedules[2].Time = CommonDef.SCHEDULE_PATTERN_DT_ORIGIN + new TimeSpan(13, 00, 0);
-                    patternInfo.TimeSchedules[2].SceneId = LightingControl.SCENE_ID.NORMAL;
+                    patternInfo.TimeSchedules[2].SceneId = LightingControl.SCENE_ID.SCENE_6;
                     patternInfo.TimeSchedules[3].Time = CommonDef.SCHEDULE_PATTERN_DT_ORIGIN + new TimeSpan(17, 30, 0);
                     patternInfo.TimeSchedules[3].SceneId = LightingControl.SCENE_ID.SCENE_2;
                     patternInfo.TimeSchedules[4].Time = CommonDef.SCHEDULE_PATTERN_DT_ORIGIN + new TimeSpan(21, 0, 0);
@@ -210,7 +211,7 @@ namespace EvbeVik
                 // 照明点灯設定なし
                 case 5:
                     patternInfo.TimeSchedules[0].Time = CommonDef.SCHEDULE_PATTERN_DT_ORIGIN + new TimeSpan(0, 0, 0);
-                    patternInfo.TimeSchedules[0].SceneId = LightingControl.SCENE_ID.NORMAL;
+                    patternInfo.TimeSchedules[0].SceneId = LightingControl.SCENE_ID.SCENE_6;
                     for (int i = 1; i < 6; i++)
                     {
                         patternInfo.TimeSchedules[i].Time = null;
