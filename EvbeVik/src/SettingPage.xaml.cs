@@ -51,7 +51,7 @@ namespace EvbeVik
                 {
                     // The config update row is hidden in IR mode, so btnUpdateConfig cannot be
                     // clicked there.
-                    this.gridUpdateConfig.Visibility = Visibility.Hidden;
+                    this.gridUpdateConfig.Visibility = Visibility.Collapsed;
                 }
                 else
                 {
@@ -67,8 +67,8 @@ namespace EvbeVik
                         rowCount++;
                     }
                 }
-                // Only rows whose Visibility is Visible are counted, so a Hidden row is not
-                // counted. In IR mode this gives 8 of the 9 rows; otherwise it gives 9.
+                // Only rows whose Visibility is Visible are counted, and the collapsed row takes no
+                // cell. In IR mode this gives 8 of the 9 rows; otherwise it gives 9.
                 this.uniformGridCore.Rows = rowCount;
             }
             catch (Exception ex)
@@ -80,7 +80,7 @@ namespace EvbeVik
             // the trend button stays visible and the control bar keeps its column count.
             if (MainWindow.IsIRMode)
             {
-                gridBtnTrend.Visibility = Visibility.Hidden;
+                gridBtnTrend.Visibility = Visibility.Collapsed;
                 // The trend cell is hidden in IR mode, so the control bar drops one column, going
                 // from 4 to 3.
                 gridControl.Columns = gridControl.Columns - 1;
@@ -299,8 +299,8 @@ namespace EvbeVik
 
                 // その他の結果
                 default:
-                   // This path and the SUCCESS path re-enable the buttons. The CONFIG_ERROR
-                   // path leaves them as they are.
+                   // This path and the SUCCESS path re-enable the buttons here. The CONFIG_ERROR
+                   // path and an exception leave it to the completed handler.
                    DispatchChangeButtonsIsEnabled(true);
                    break;
 
@@ -360,6 +360,7 @@ namespace EvbeVik
             // The completed handler runs on every outcome, including after a successful
             // navigation, so the overlay and the disabled areas are always restored here.
             DispatchChangeSendRecvingVisibility(false); // 送受信中であることを伝える表示を消す。
+            ChangeButtonsWithoutBtnUpdateConfigIsEnabled(true);
             if (e.Cancelled) { return; } // キャンセル処理を施してないので、キャンセルされることはない。
             if (e.Error != null)
             {
