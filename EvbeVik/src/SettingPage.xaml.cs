@@ -299,13 +299,14 @@ namespace EvbeVik
 
                 // その他の結果
                 default:
-                   // This path and the SUCCESS path re-enable the buttons here. The CONFIG_ERROR
-                   // path and an exception leave it to the completed handler.
+                   // Every path re-enables the buttons. An exception from GetConfig skips this
+                   // switch, so the completed handler re-enables them then.
                    DispatchChangeButtonsIsEnabled(true);
                    break;
 
                 // 設定取得中にエラー発生
                 case LightingControl.CONTROLLER_MONITOR_STATUS.CONFIG_ERROR:
+                    DispatchChangeButtonsIsEnabled(true);
                     Utility.MessageBoxShow(Properties.Resources.CONFIGURATION_ERROR_MESSAGE, UserMessageBox.MessageKind.ERROR);
                     return;
             }
@@ -360,12 +361,12 @@ namespace EvbeVik
             // The completed handler runs on every outcome, including after a successful
             // navigation, so the overlay and the disabled areas are always restored here.
             DispatchChangeSendRecvingVisibility(false); // 送受信中であることを伝える表示を消す。
-            ChangeButtonsWithoutBtnUpdateConfigIsEnabled(true);
             if (e.Cancelled) { return; } // キャンセル処理を施してないので、キャンセルされることはない。
             if (e.Error != null)
             {
                 // e.Error is set when DoWork throws, for example from GetConfig. Its message is
                 // shown as is.
+                ChangeButtonsWithoutBtnUpdateConfigIsEnabled(true);
                 Utility.MessageBoxShow(e.Error.Message, UserMessageBox.MessageKind.ERROR); // エラー時のメッセージ
                 return;
             }
